@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum Direction_e{Right, Left}; 

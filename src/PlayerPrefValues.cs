@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum PlayerPrefValues{testVal1, testVal2};

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UniqueName : MonoBehaviour {	
+	void Awake()
+    {
+        gameObject.name += gameObject.GetInstanceID();
+    }
+}

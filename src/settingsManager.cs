@@ -1,0 +1,55 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class settingsManager : MonoBehaviour {
+
+	[SerializeField]
+	private Slider effectsSlider;
+	[SerializeField]
+	private Slider musicSlider;
+	[SerializeField]
+	private Toggle effectsToggle;
+	[SerializeField]
+	private Toggle musicToggle;
+
+
+
+	public float standardFXVolume;
+	public float standardMusicVolume;
+	public void OnEnable(){
+		float fx = AudioMixerWrapper.getAudioParam (AudioParams.FXVolume);
+		float vo = AudioMixerWrapper.getAudioParam (AudioParams.musicVolume);
+
+        if (effectsSlider != null)
+        {
+            effectsSlider.value = fx;
+        }
+        if (musicSlider != null)
+        {
+            musicSlider.value = vo;
+        }
+        if (effectsToggle != null)
+        {
+            effectsToggle.isOn = (fx > .001f);
+        }
+		if (musicToggle != null) {
+			musicToggle.isOn = (vo > .001f);
+		}
+	}
+
+	public void updateFXVolume(float value){
+		AudioMixerWrapper.updateFXVolume(value);
+	}
+
+	public void updateMusicVolume (float value){
+		AudioMixerWrapper.updateMusicVolume(value);
+	}
+
+	public void toggleFXVolume (bool value){
+		AudioMixerWrapper.updateFXVolume (value ? standardFXVolume : 0);
+	}
+
+	public void toggleMusicVolume(bool value){
+		AudioMixerWrapper.updateMusicVolume (value ? standardMusicVolume : 0);
+	}
+}

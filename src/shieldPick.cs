@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class shieldPick : pickBonusManager {
+	
+	protected override void specificEffect(Collider other){
+	
+		PlayerManager p = other.GetComponentInParent<PlayerManager>();
+			skinDataHolder.demonicSetupPlayer(p);
+	}
+}

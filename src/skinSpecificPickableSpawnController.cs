@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class skinSpecificPickableSpawnController : MonoBehaviour {
+	public skinId requiredSkin;
+	private void OnEnable(){
+		this.gameObject.SetActive (skinDataHolder.Equipped.id==requiredSkin);
+		}
+		
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class warpSpawnController : MonoBehaviour {
+	
+	public void OnEnable()
+	{
+		this.gameObject.SetActive(ObstacleDataHolder.isWarpSpawnAuthorized());
+	}
+}
