@@ -17,7 +17,12 @@ public enum customEventType{
     laneDestruction,
     turtleRun,
     sideTrigger,
-    selfDestruction
+    selfDestruction,
+    notSet,
+    deathEvent,
+    gameStarted,
+    gameOver,
+    gameContinue
 }
 
 public enum customEventParameter{
@@ -79,7 +84,20 @@ public enum customEventParameter{
     died5,
     died6,
     died7,
-    died8
+    died8,
+    contextName,
+    patternID,
+    obstacleIndex,
+    laneNumber,
+    RideXP,
+    TotalXP,
+    total1LaneTime,
+    total2LaneTime,
+    total3LaneTime,
+    total4LaneTime,
+    total5LaneTime,
+    total6LaneTime,
+    total7LaneTime
 }
 
 public interface AnalyticsCustomEvent {

@@ -12,6 +12,7 @@ public class DeltaDNAManager : MonoBehaviour
 		// The SDK generates the user ID itself.
 		DDNA.Instance.StartSDK("YOUR_DELTADNA_ENVIRONMENT_KEY", "http://collect-placeholder.example/collect/api", 
 		                       "http://engage-placeholder.example", DDNA.AUTO_GENERATED_USER_ID);
+		AppsFlyerCustomManager.Instance.SetupSDK(DDNA.Instance.UserID);
 
 	}
 	

@@ -12,7 +12,13 @@ public enum LevelNames{
 	Prototype_pask,
 
 	jumpEyesTest,
-	shaderOverdrawTryout
+	shaderOverdrawTryout,
+	PreLoader,
+	Prototype_privitor,
+	leaderboardTest,
+	HintScreen,
+	skinShowOff,
+	prova2
 }
 
 /// <summary>

@@ -32,7 +32,18 @@ public enum inGameChannelEvents
 	multiPlacedObjectAscend,
 	floorAppeared,
 	curAppeared,
-	alreadyInGame
+	alreadyInGame,
+	laneSectionDestruction,
+	bgSectionDestruction,
+	fireBombTaken,
+	playerScoreIncrease,
+	trackedEventHappened,
+	playerIntroOver,
+	eliminateLane,
+	signalEndIsNear,
+	bgSignalEndIsNear,
+	poolmanagerInitialized,
+	spawnObstacles
 }
 
 /// <summary>
@@ -53,7 +64,8 @@ public enum menuChannelEvents
 	skinBuyPressed,
 	gameOverScreenContinue,
 	backFromGameOverScreen,
-	backToMainMenu
+	backToMainMenu,
+	closeContinue
 }
 
 public class ChannelEnums

@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+// The player's part: PreLoader, gameScene, the start button, taps to jump over what comes on the middle
+// lane (missing some), until game over or three minutes; prints what happens.
+public static class Program
+{
+    static readonly System.Random dice = new System.Random(7);
+    static readonly Dictionary<GameObject, bool> noticed = new Dictionary<GameObject, bool>();
+
+    public static int Main()
+    {
+        Driver.Quiet = true;
+        Scenes.Register();
+        bool over = false;
+        On(eventChannels.menu, menuChannelEvents.gameStart, e => "start: the run begins");
+        On(eventChannels.inGame, inGameChannelEvents.eliminateLane, e => "hit: a lane is lost, " + (AlleyDataHolder.currentLanes - 1) + " left, score " + scoreKeeper.instance.Score);
+        On(eventChannels.inGame, inGameChannelEvents.trackedEventHappened, e => ((trackEventArg)e).trackType == trackKeeper.trackedEventType.warp ? "warp: " + AlleyDataHolder.currentLanes + " lanes" : null);
+        On(eventChannels.inGame, inGameChannelEvents.fireBombTaken, e => "firebomb: the enemies burn");
+        On(eventChannels.inGame, inGameChannelEvents.gameOver, e => { over = true; return "game over: score " + scoreKeeper.instance.Score; });
+
+        string scene = null;
+        Driver.LoadFirst(LevelNames.PreLoader.ToString());
+        Func<bool> step = () =>
+        {
+            Driver.Step();
+            if (Application.loadedLevelName != scene) Console.WriteLine("scene: " + (scene = Application.loadedLevelName));
+            return Driver.QuitRequested;
+        };
+        while (scene != LevelNames.gameScene.ToString() && Time.frameCount < 600) step();
+        for (int i = 0; i < 60; i++) step();
+        Driver.Press(Driver.Find("StartButton").GetComponent<Button>());
+
+        Vector2 middle = new Vector2(Screen.width / 2, Screen.height / 2);
+        int held = 0;
+        for (int frame = 1; !over && frame < 180 * 60; frame++)
+        {
+            if (held > 0 && --held == 0) Driver.MouseUp(middle);
+            else if (held == 0 && frame % 2 == 0 && WantsJump()) { Driver.MouseDown(middle); held = 27; }
+            if (step()) break;
+            if (Environment.GetEnvironmentVariable("DBG") != null && frame % 6 == 0) { var pl = Driver.Find("Body"); string o = ""; foreach (BoxCollider c in Driver.FindAll<BoxCollider>()) if (c.enabled && c.gameObject.activeInHierarchy && (c.GetComponent<OnHitDestroyLane>() != null || c.GetComponent<pickBonusManager>() != null|| c.GetComponent<OnHitIncreaseScore>() != null)) o += c.transform.root.name.Substring(0,3) + ":" + c.gameObject.name + "@" + (c.transform.position + c.center).ToString() + " "; Console.WriteLine(frame + " jump " + JumpExecutor.isJumping + " held " + held + " body " + pl.transform.position + " sections " + Driver.FindAll<signalEndIsNear>().Count + " " + o); } //SCRATCH
+            if (frame % 300 == 0) Console.WriteLine("t " + frame / 60 + "s: score " + scoreKeeper.instance.Score + ", lanes " + AlleyDataHolder.currentLanes + ", kills " + trackKeeper.instance.Kills);
+        }
+        for (int i = 0; i < 120; i++) step();
+        ScoreData saved = ExtendPermanent.load<ScoreData>(Permanent.ScoreData);
+        Console.WriteLine(saved == null ? "nothing saved" : "saved: XP " + saved.totalXP + ", best score " + saved.bestScore + " in " + ExtendPermanent.getPersistentFilePath(Permanent.ScoreData.ToString()));
+        if (Environment.GetEnvironmentVariable("DUMPLOG") != null) System.IO.File.WriteAllLines(Environment.GetEnvironmentVariable("DUMPLOG"), Driver.Logs); //SCRATCH
+        foreach (Exception e in Driver.Errors) Console.WriteLine("error: " + e);
+        return over && Driver.Errors.Count == 0 ? 0 : 1;
+    }
+
+    static void On(eventChannels channel, Enum id, Func<eventArgExtend, string> say)
+    {
+        eventHandlerManager.AddListener(channel, id, (o, e) => { string s = say(e); if (s != null) Console.WriteLine(s); });
+    }
+
+    /// <summary>Jump for an enemy on the ground or a pick-up just ahead on the middle lane, never into an
+    /// enemy up there; each one is noticed or missed once.</summary>
+    static bool WantsJump()
+    {
+        LaneAnimator mid = Driver.FindAll<LaneAnimator>().Find(l => AlleyDataHolder.laneExists(l.gameObject) && AlleyDataHolder.isMidLane(l.gameObject));
+        if (mid == null) return false;
+        bool jump = false;
+        foreach (BoxCollider c in Driver.FindAll<BoxCollider>())
+        {
+            if (!c.enabled || !c.gameObject.activeInHierarchy) continue;
+            Vector3 p = c.transform.position + c.center - mid.transform.position;
+            bool enemy = c.GetComponent<OnHitDestroyLane>() != null, bonus = c.GetComponent<pickBonusManager>() != null;
+            if (!(enemy || bonus) || p.y < 0f || p.y > 6f || p.x < -1f) continue;
+            if (p.x > 6f) noticed.Remove(c.gameObject);
+            else if (enemy && p.y > 2f) return false;
+            else if (p.x > 2.5f && p.x < 4.5f && Notice(c.gameObject)) jump = true;
+        }
+        return jump;
+    }
+
+    static bool Notice(GameObject g)
+    {
+        bool seen;
+        if (!noticed.TryGetValue(g, out seen)) noticed[g] = seen = dice.NextDouble() < 0.85;
+        return seen;
+    }
+}

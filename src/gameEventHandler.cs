@@ -1,0 +1,4 @@
+/// <summary>
+/// Signature of every listener registered on eventHandlerManager.
+/// </summary>
+public delegate void gameEventHandler(object sender, eventArgExtend e);

@@ -1,0 +1,4 @@
+public enum mortacci
+{
+	tua
+}

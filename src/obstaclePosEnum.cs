@@ -1,0 +1,6 @@
+public enum obstaclePosEnum
+{
+	none,
+	up,
+	down
+}

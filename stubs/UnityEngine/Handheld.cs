@@ -1,0 +1,14 @@
+// Stand-in for UnityEngine's Handheld movie player: nothing is shown, the movie is logged.
+namespace UnityEngine
+{
+    public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+
+    public class Handheld
+    {
+        public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
+        {
+            Debug.Log("Handheld.PlayFullScreenMovie: " + path + " (" + controlMode + ")");
+            return true;
+        }
+    }
+}
