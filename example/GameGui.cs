@@ -9,9 +9,10 @@ public static partial class Scenes
 {
     static void GameGui()
     {
+        // skinShowOff reuses GameScene for its world; it has a GUI of its own.
+        if (Application.loadedLevelName == LevelNames.skinShowOff.ToString()) return;
         Transform c = Canvas("Canvas");
         EventSystemObject();
-        trackKeeper track = trackKeeper.instance != null ? trackKeeper.instance : Driver.Find<trackKeeper>();
 
         // Panels, all hidden but the start panel; ContinueGameGUIManager switches them.
         GameObject start = UI("StartPanel", c);
@@ -32,6 +33,8 @@ public static partial class Scenes
         DisableOn(start, menuChannelEvents.gameStart);
         Button startButton = Btn("StartButton", start.transform, "start", 0.4f, 0.05f, 0.6f, 0.2f, null);
         Thrower(startButton, menuChannelEvents.gameStart);
+        startButton.gameObject.SetActive(false);
+        start.AddComponent<PrerequisiteChecker>().toActivate = startButton.gameObject; // once the pool exists
         XPSliderLoader level = UI("LevelDisplay", start.transform, 0.3f, 0.85f, 0.7f, 0.95f).AddComponent<XPSliderLoader>();
         Set(level, "levelNumberHolder", Txt("LevelNumber", start.transform, "", 0.3f, 0.85f, 0.35f, 0.95f));
         Set(level, "XPbar", Sld("LevelBar", start.transform, 0.35f, 0.85f, 0.7f, 0.95f));
@@ -39,12 +42,17 @@ public static partial class Scenes
         BestText("StartBestScore", start.transform, 0.5f, 0.75f, 0.7f, 0.83f);
         Text tip = Txt("HintText", start.transform, "", 0.2f, 0.25f, 0.8f, 0.35f);
         tip.gameObject.AddComponent<HintScreenManager>().toSet = tip;
+        tip.gameObject.SetActive(false);
+        delayedActivateObjectOnStart showTip = start.AddComponent<delayedActivateObjectOnStart>();
+        showTip.toActivate = tip.gameObject;
+        Set(showTip, "delay", 0.5f);
         LoadBtn("StoreButton", start.transform, "store", 0.02f, 0.05f, 0.17f, 0.15f, LevelNames.storeScene);
         LeaderboardBtn(start.transform);
         Btn("SettingsButton", start.transform, "settings", 0.83f, 0.17f, 0.98f, 0.27f, () => settings.SetActive(true));
-        QuitDelayed quit = UI("Quit", start.transform, 0, 0, 0, 0).AddComponent<QuitDelayed>();
+        Button quitButton = Btn("QuitButton", start.transform, "quit", 0.83f, 0.05f, 0.98f, 0.15f, null);
+        QuitDelayed quit = quitButton.gameObject.AddComponent<QuitDelayed>();
         Set(quit, "delay", 0.5f);
-        Btn("QuitButton", start.transform, "quit", 0.83f, 0.05f, 0.98f, 0.15f, quit.Quit);
+        quitButton.onClick.AddListener(quit.Quit);
 
         // In-game GUI: score, lane stars, best-score toast, pause.
         Text score = Txt("ScoreText", ingame.transform, "0", 0.4f, 0.88f, 0.6f, 0.98f);
@@ -130,7 +138,7 @@ public static partial class Scenes
             LocalizedLabel(stats[i + 1] + "Label", r, stats[i + 1], 0.3f, y, 0.5f, y + 0.05f);
             Set(totals, stats[i], Txt(stats[i + 1] + "Value", r, "", 0.5f, y, 0.6f, y + 0.05f));
         }
-        Set(totals, "source", track);
+        Set(totals, "source", Driver.Find<trackKeeper>());
         GameObject shot = UI("DeathScreenshotImage", r, 0.7f, 0.2f, 0.95f, 0.5f);
         Image shotImage = shot.AddComponent<Image>();
         Set(shot.AddComponent<UIScreenShot>(), "previewShower", shotImage);
@@ -138,7 +146,7 @@ public static partial class Scenes
         Set(death, "reactTo", new EventPicker { channel = eventChannels.inGame, inGame = inGameChannelEvents.eliminateLane });
         Set(death, "screenshotHolder", shotImage);
         Set(death, "size", new Vector2(0.3f, 0.3f));
-        Set(death, "cam", Camera.main != null ? Camera.main : Driver.Find<Camera>());
+        Set(death, "cam", Driver.Find<Camera>());
     }
 
     // ---- UI helpers shared by the scene files ----

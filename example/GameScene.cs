@@ -85,8 +85,6 @@ public static partial class Scenes
         anim.status = first ? LaneAnimator.rowStatus.norm : LaneAnimator.rowStatus.entry;
         anim.interpolationSpeed = 2f;
         anim.scaleEffectIntro = Curve(0, 0, 0.5f, 1);
-        anim.scaleEffectOutro = Curve(0, 1, 0.5f, 0);
-        anim.zAxisOutro = Curve(0, 0, 0.5f, 1);
         anim.SiparioDisplacement = new Vector3(-20f, 0f, -1f);
         GameObject sipario = Obj("Sipario", row.transform);
         sipario.SetActive(false);
@@ -135,7 +133,6 @@ public static partial class Scenes
         Set(lm, "mover", mover);
         Set(lm, "generator", generator);
         Set(lm, "baseStartPos", new Vector3(-SectionLength, 0f, 0f));
-        Set(lm, "playerCollider", hitBox);
         lm.bgStartPos = new Vector3(-2 * BgLength, 0f, 0f);
         lm.baseLenght = SectionLength;
         lm.bgLenght = BgLength;
@@ -373,13 +370,13 @@ public static partial class Scenes
     {
         return new List<ObstaclePatternContext>
         {
-            Ctx("tutorial_jump", 2, 1, 1, P(ObstaclePatterns.easy1, 1, "T...a...a..."), P(ObstaclePatterns.easy2, 1, "a..b...a..b.")),
-            Ctx("tutorial_duck", 2, 2, 1, P(ObstaclePatterns.easy3, 1, "c...c..a..."), P(ObstaclePatterns.warp, 1, "..w...a...")),
-            Ctx("tutorial_lanes", 2, 3, 1, P(ObstaclePatterns.easy4, 1, "a..c..b..a.."), P(ObstaclePatterns.warp, 2, "a..w..c..w..")),
-            Ctx("city", 4, 5, 2, P(ObstaclePatterns.normal1, 2, "a..c..a..b..", "c..a..b..a.."), P(ObstaclePatterns.warp, 1, "..w..a..w.."),
-                P(ObstaclePatterns.firebomb, 0.5f, "a.a.f.a.a..."), P(ObstaclePatterns.shield, 0.5f, "c..h..a.."), P(ObstaclePatterns.mariostar, 0.5f, "a..s..c..")),
-            Ctx("outskirts", 6, 7, 2, P(ObstaclePatterns.hard1, 2, "a.c.a.c.b.", "c.a.c.a.b."), P(ObstaclePatterns.normal2, 2, "a..a..c..c.."),
-                P(ObstaclePatterns.warp, 1, "a.w.c.w.."), P(ObstaclePatterns.reward1, 0.5f, "b.b.b.h.b.b."))
+            Ctx("tutorial_jump", 1, 1, 1, P(ObstaclePatterns.easy1, 1, "T...a...a..."), P(ObstaclePatterns.easy2, 1, "a..b...a..b.")),
+            Ctx("tutorial_duck", 1, 2, 1, P(ObstaclePatterns.easy3, 1, "c...c..a..."), P(ObstaclePatterns.warp, 2, "..w...a...")),
+            Ctx("tutorial_lanes", 2, 3, 1, P(ObstaclePatterns.easy4, 1, "a..c..b..a..", "c..a..b..c.."), P(ObstaclePatterns.warp, 2, "a..w..c..w..")),
+            Ctx("city", 4, 5, 2, P(ObstaclePatterns.normal1, 2, "a..c..a..b..", "c..a..b..a.."), P(ObstaclePatterns.warp, 1, "..w..a..w..", "..w..c..w.."),
+                P(ObstaclePatterns.firebomb, 0.5f, "a.a.f.a.a...", "c.a.f.b.a..."), P(ObstaclePatterns.shield, 0.5f, "c..h..a..", "a..h..c.."), P(ObstaclePatterns.mariostar, 0.5f, "a..s..c..")),
+            Ctx("outskirts", 6, 7, 2, P(ObstaclePatterns.hard1, 2, "a.c.a.c.b.", "c.a.c.a.b."), P(ObstaclePatterns.normal2, 2, "a..a..c..c..", "c..c..a..a.."),
+                P(ObstaclePatterns.warp, 1, "a.w.c.w..", "c.w.a.w.."), P(ObstaclePatterns.reward1, 0.5f, "b.b.b.h.b.b."))
         };
     }
 

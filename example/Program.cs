@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // The player's part: PreLoader, gameScene, the start button, taps to jump over what comes on the middle
-// lane (missing some), until game over or three minutes; prints what happens.
+// lane (missing some, and none after two minutes), until game over; prints what happens.
 public static class Program
 {
     static readonly System.Random dice = new System.Random(7);
@@ -13,10 +13,11 @@ public static class Program
     public static int Main()
     {
         Driver.Quiet = true;
+        UnityEngine.Random.InitState(1);
         Scenes.Register();
         bool over = false;
         On(eventChannels.menu, menuChannelEvents.gameStart, e => "start: the run begins");
-        On(eventChannels.inGame, inGameChannelEvents.eliminateLane, e => "hit: a lane is lost, " + (AlleyDataHolder.currentLanes - 1) + " left, score " + scoreKeeper.instance.Score);
+        On(eventChannels.inGame, inGameChannelEvents.eliminateLane, e => "hit: a lane is lost, score " + scoreKeeper.instance.Score);
         On(eventChannels.inGame, inGameChannelEvents.trackedEventHappened, e => ((trackEventArg)e).trackType == trackKeeper.trackedEventType.warp ? "warp: " + AlleyDataHolder.currentLanes + " lanes" : null);
         On(eventChannels.inGame, inGameChannelEvents.fireBombTaken, e => "firebomb: the enemies burn");
         On(eventChannels.inGame, inGameChannelEvents.gameOver, e => { over = true; return "game over: score " + scoreKeeper.instance.Score; });
@@ -38,15 +39,13 @@ public static class Program
         for (int frame = 1; !over && frame < 180 * 60; frame++)
         {
             if (held > 0 && --held == 0) Driver.MouseUp(middle);
-            else if (held == 0 && frame % 2 == 0 && WantsJump()) { Driver.MouseDown(middle); held = 27; }
+            else if (held == 0 && frame % 2 == 0 && frame < 120 * 60 && WantsJump()) { Driver.MouseDown(middle); held = 27; }
             if (step()) break;
-            if (Environment.GetEnvironmentVariable("DBG") != null && frame % 6 == 0) { var pl = Driver.Find("Body"); string o = ""; foreach (BoxCollider c in Driver.FindAll<BoxCollider>()) if (c.enabled && c.gameObject.activeInHierarchy && (c.GetComponent<OnHitDestroyLane>() != null || c.GetComponent<pickBonusManager>() != null|| c.GetComponent<OnHitIncreaseScore>() != null)) o += c.transform.root.name.Substring(0,3) + ":" + c.gameObject.name + "@" + (c.transform.position + c.center).ToString() + " "; Console.WriteLine(frame + " jump " + JumpExecutor.isJumping + " held " + held + " body " + pl.transform.position + " sections " + Driver.FindAll<signalEndIsNear>().Count + " " + o); } //SCRATCH
-            if (frame % 300 == 0) Console.WriteLine("t " + frame / 60 + "s: score " + scoreKeeper.instance.Score + ", lanes " + AlleyDataHolder.currentLanes + ", kills " + trackKeeper.instance.Kills);
+            if (frame % 600 == 0) Console.WriteLine("t " + frame / 60 + "s: score " + scoreKeeper.instance.Score + ", lanes " + AlleyDataHolder.currentLanes + ", kills " + trackKeeper.instance.Kills);
         }
         for (int i = 0; i < 120; i++) step();
         ScoreData saved = ExtendPermanent.load<ScoreData>(Permanent.ScoreData);
         Console.WriteLine(saved == null ? "nothing saved" : "saved: XP " + saved.totalXP + ", best score " + saved.bestScore + " in " + ExtendPermanent.getPersistentFilePath(Permanent.ScoreData.ToString()));
-        if (Environment.GetEnvironmentVariable("DUMPLOG") != null) System.IO.File.WriteAllLines(Environment.GetEnvironmentVariable("DUMPLOG"), Driver.Logs); //SCRATCH
         foreach (Exception e in Driver.Errors) Console.WriteLine("error: " + e);
         return over && Driver.Errors.Count == 0 ? 0 : 1;
     }
@@ -79,7 +78,7 @@ public static class Program
     static bool Notice(GameObject g)
     {
         bool seen;
-        if (!noticed.TryGetValue(g, out seen)) noticed[g] = seen = dice.NextDouble() < 0.85;
+        if (!noticed.TryGetValue(g, out seen)) noticed[g] = seen = dice.NextDouble() < 0.92;
         return seen;
     }
 }

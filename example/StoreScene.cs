@@ -46,7 +46,8 @@ public static partial class Scenes
         picker.LockedIcon = lockIcon;
         Set(picker, "imageData", data);
         Set(picker, "descriptionText", Txt("SkinDescription", c, "", 0.1f, 0.02f, 0.9f, 0.1f));
-        Set(UI("EquippedInfo", c, 0, 0, 0, 0).AddComponent<DescriptionLoader>(), "descriptionText", Txt("EquippedDescription", c, "", 0.6f, 0.45f, 0.95f, 0.6f));
+        Text equipped = Txt("EquippedDescription", c, "", 0.6f, 0.45f, 0.95f, 0.6f);
+        Set(equipped.gameObject.AddComponent<DescriptionLoader>(), "descriptionText", equipped);
         Txt("StoreTotalXP", c, "", 0.6f, 0.9f, 0.95f, 0.98f).gameObject.AddComponent<TotalXpShower>();
         LoadBtn("BackToGameButton", c, "play", 0.02f, 0.88f, 0.17f, 0.98f, LevelNames.gameScene);
         LoadBtn("LeaderboardSceneButton", c, "leaderboard", 0.02f, 0.76f, 0.17f, 0.86f, LevelNames.leaderboardScene);

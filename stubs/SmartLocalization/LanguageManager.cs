@@ -12,7 +12,8 @@ namespace SmartLocalization
         static LanguageManager instance;
         readonly Dictionary<string, string> texts = new Dictionary<string, string>();
 
-        public event ChangeLanguageEventHandler OnChangeLanguage;
+        // A plain delegate field, so that a test can raise a language change.
+        public ChangeLanguageEventHandler OnChangeLanguage;
 
         public static bool HasInstance { get { return instance != null; } }
 

@@ -26,7 +26,7 @@ namespace UnityEngine
     public static partial class Driver
     {
         internal static readonly List<Collider> colliders = new List<Collider>();
-        static Dictionary<long, Collider[]> touching = new Dictionary<long, Collider[]>();
+        static Dictionary<(int, int), Collider[]> touching = new Dictionary<(int, int), Collider[]>();
 
         // Pairs of enabled colliders on active scene objects, one of them a trigger: Enter when they start to overlap, Exit when they stop.
         static void StepTriggers()
@@ -49,7 +49,7 @@ namespace UnityEngine
             float[] minX = new float[n];
             for (int i = 0; i < n; i++) { order[i] = i; minX[i] = mid[i].x - half[i].x; }
             Array.Sort(order, (p, q) => minX[p] != minX[q] ? minX[p].CompareTo(minX[q]) : p.CompareTo(q));
-            Dictionary<long, Collider[]> now = new Dictionary<long, Collider[]>();
+            Dictionary<(int, int), Collider[]> now = new Dictionary<(int, int), Collider[]>();
             for (int ii = 0; ii < n; ii++)
             {
                 int i = order[ii];
@@ -65,16 +65,16 @@ namespace UnityEngine
                     now[PairKey(a, b)] = new[] { a, b };
                 }
             }
-            Dictionary<long, Collider[]> before = touching;
+            Dictionary<(int, int), Collider[]> before = touching;
             touching = now;
-            foreach (KeyValuePair<long, Collider[]> p in before)
+            foreach (KeyValuePair<(int, int), Collider[]> p in before)
                 if (!now.ContainsKey(p.Key)) { SendTrigger(p.Value[0], "OnTriggerExit", p.Value[1]); SendTrigger(p.Value[1], "OnTriggerExit", p.Value[0]); }
-            foreach (KeyValuePair<long, Collider[]> p in now)
+            foreach (KeyValuePair<(int, int), Collider[]> p in now)
                 if (!before.ContainsKey(p.Key)) { SendTrigger(p.Value[0], "OnTriggerEnter", p.Value[1]); SendTrigger(p.Value[1], "OnTriggerEnter", p.Value[0]); }
         }
 
         static bool Near(float d, float reach) { d = Math.Abs(d); return d < reach || d == 0f; }
-        static long PairKey(Collider a, Collider b) => a.id < b.id ? ((long)a.id << 32) | (uint)b.id : ((long)b.id << 32) | (uint)a.id;
+        static (int, int) PairKey(Collider a, Collider b) => a.id < b.id ? (a.id, b.id) : (b.id, a.id);
 
         // To every behaviour on the collider's object, enabled or not (as Unity does), while the object is alive and active.
         static void SendTrigger(Collider self, string message, Collider other)

@@ -33,7 +33,7 @@ namespace UnityEngine
             }
         }
 
-        static LocalUser user = new LocalUser();
+        static readonly LocalUser user = new LocalUser();
 
         /// Best score reported per leaderboard id (the stand-in's own).
         public static readonly Dictionary<string, long> BestScores = new Dictionary<string, long>();
@@ -61,9 +61,9 @@ namespace UnityEngine
             Debug.Log("Social.ShowLeaderboardUI: " + (BestScores.Count == 0 ? "no scores" : string.Join(", ", BestScores.Select(kv => kv.Key + " best " + kv.Value))));
         }
 
+        /// Forgets the scores; the platform account stays signed in (the game signs in once per process).
         public static void Reset()
         {
-            user = new LocalUser();
             BestScores.Clear();
             LeaderboardShownCount = 0;
         }

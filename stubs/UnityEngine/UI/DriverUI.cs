@@ -8,12 +8,23 @@ namespace UnityEngine
     {
         static readonly List<UI.Button> releasing = new List<UI.Button>();
         static readonly HashSet<UI.Button> heldButtons = new HashSet<UI.Button>();
+        // Runs with the class's other static initializers, before the first frame or Reset.
+        static readonly bool servicesHooked = HookServices();
+
+        static bool HookServices()
+        {
+            EndOfFrame += ReleaseAtEndOfFrame;
+            Resetting += ResetServices;
+            return true;
+        }
 
         static bool Usable(Behaviour b) { return b != null && b.isActiveAndEnabled; }
 
         static void Tint(UI.Button b, bool pressed)
         {
-            CanvasRenderer cr = b.GetComponent<CanvasRenderer>();
+            // The tint goes to the button's CanvasRenderer (its Graphic's, as Unity's target graphic).
+            UI.Graphic g = b.GetComponent<UI.Graphic>();
+            CanvasRenderer cr = g != null ? g.canvasRenderer : b.GetComponent<CanvasRenderer>();
             if (cr == null) return;
             UI.ColorBlock c = b.colors;
             cr.SetColor((pressed ? c.pressedColor : c.normalColor) * c.colorMultiplier);
@@ -22,7 +33,7 @@ namespace UnityEngine
         static void Click(UI.Button b)
         {
             try { b.onClick.Invoke(); }
-            catch (Exception e) { Debug.LogException(e); Errors.Add(e); }
+            catch (Exception e) { Fail(e, "Button.onClick"); }
         }
 
         static void ReleaseAtEndOfFrame()
@@ -32,17 +43,10 @@ namespace UnityEngine
             releasing.Clear();
         }
 
-        static void HookUI()
-        {
-            EndOfFrame -= ReleaseAtEndOfFrame;
-            EndOfFrame += ReleaseAtEndOfFrame;
-        }
-
-        /// A tap on the button: pressed tint until the end of the next frame, then onClick. False if the button is inactive or not interactable.
+        /// A tap on the button: onClick at once, and the pressed tint until the end of the next frame. False if the button is inactive or not interactable.
         public static bool Press(UI.Button b)
         {
             if (!Usable(b) || !b.interactable) return false;
-            HookUI();
             Tint(b, true);
             releasing.Add(b);
             Click(b);
@@ -71,7 +75,7 @@ namespace UnityEngine
         {
             if (!Usable(s)) return false;
             try { s.value = v; }
-            catch (Exception e) { Debug.LogException(e); Errors.Add(e); }
+            catch (Exception e) { Fail(e, "Slider.onValueChanged"); }
             return true;
         }
 
@@ -80,11 +84,11 @@ namespace UnityEngine
         {
             if (!Usable(t)) return false;
             try { t.isOn = on; }
-            catch (Exception e) { Debug.LogException(e); Errors.Add(e); }
+            catch (Exception e) { Fail(e, "Toggle.onValueChanged"); }
             return true;
         }
 
-        /// Forgets what the service stand-ins recorded (PlayerPrefs, analytics, ads, leaderboard, PlayFab, Facebook, DeltaDNA, AppsFlyer) and pending UI presses.
+        /// Run by Reset too: forgets what the service stand-ins recorded (PlayerPrefs, analytics, ads, leaderboard, PlayFab, Facebook, DeltaDNA, AppsFlyer) and pending UI presses.
         public static void ResetServices()
         {
             releasing.Clear();
