@@ -54,6 +54,21 @@ public static partial class Scenes
         Set(quit, "delay", 0.5f);
         quitButton.onClick.AddListener(quit.Quit);
 
+        // A slideshow of tips; the second slide's button shows once the slide has faded in.
+        GameObject slides = UI("Slides", start.transform, 0.75f, 0.35f, 0.98f, 0.7f);
+        SequenceFader show = slides.AddComponent<SequenceFader>();
+        show.listParent = slides;
+        Set(show, "interval", 1f);
+        for (int i = 0; i < 2; i++)
+        {
+            Image slide = UI("Slide" + i, slides.transform, 0.75f, 0.35f, 0.98f, 0.7f).AddComponent<Image>();
+            slide.raycastTarget = false;
+            UICrossFader fader = i == 0 ? slide.gameObject.AddComponent<UICrossFader>() : slide.gameObject.AddComponent<UICrossFaderWithButton>();
+            Set(fader, "toCrossFade", slide);
+            fader.duration = 0.5f;
+            if (i == 1) Set(fader, "button", LoadBtn("SlideStoreButton", slide.transform, "store", 0.8f, 0.37f, 0.93f, 0.45f, LevelNames.storeScene).gameObject);
+        }
+
         // In-game GUI: score, lane stars, best-score toast, pause.
         Text score = Txt("ScoreText", ingame.transform, "0", 0.4f, 0.88f, 0.6f, 0.98f);
         Set(ingame.AddComponent<scoreGUIcopy>(), "scoreText", score);
@@ -147,6 +162,15 @@ public static partial class Scenes
         Set(death, "screenshotHolder", shotImage);
         Set(death, "size", new Vector2(0.3f, 0.3f));
         Set(death, "cam", Driver.Find<Camera>());
+
+        // The developer's debug tools, hidden: a button that jumps while held, a toggle for immunity.
+        GameObject debug = UI("DebugPanel", c, 0.83f, 0.3f, 0.98f, 0.5f);
+        Button debugJumpButton = Btn("DebugJumpButton", debug.transform, null, 0.83f, 0.3f, 0.98f, 0.38f, null);
+        debugJumpButton.gameObject.AddComponent<CanvasRenderer>();
+        debugJumpButton.gameObject.AddComponent<HoldButton>();
+        debugJumpButton.gameObject.AddComponent<debugJump>();
+        Tgl("DebugImmunityToggle", debug.transform, 0.83f, 0.4f, 0.98f, 0.48f).onValueChanged.AddListener(Driver.Find<BalanceChecker>().setDebugImmunity);
+        debug.SetActive(false);
     }
 
     // ---- UI helpers shared by the scene files ----

@@ -73,6 +73,9 @@ public static partial class Scenes
         Set(skyManager, "rend", skyRenderer);
         foreach (string part in new[] { "cloud1", "cloud2", "cloud3", "stars" }) Set(skyManager, part, PS(part, sky.transform).gameObject);
 
+        // The developer's frame recorder, switched on by hand.
+        Obj("ScreenshotMovie").AddComponent<ScreenshotMovie>().gameObject.SetActive(false);
+
         GameGui();
     }
 
@@ -274,7 +277,9 @@ public static partial class Scenes
             flag_manager fm = flag.AddComponent<flag_manager>();
             Set(fm, "laneMeshRenderer", mr);
             Set(fm, "matToCompare", m);
-            Set(fm, "objectToDisable", Obj("Banner", flag.transform));
+            GameObject banner = Obj("Banner", flag.transform);
+            banner.SetActive(false);
+            Set(fm, "objectToDisable", banner);
         }
         return s;
     }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Audio;
+using UnityEngine.UI;
 
 // PreLoader: the managers that live across scenes (each kept by the game's DontDestroyOnLoad script),
 // the skins with their models and unlock thresholds, then delayedLoadLevelOnStart to gameScene.
@@ -54,6 +55,37 @@ public static partial class Scenes
         delayedLoadLevelOnStart loader = Obj("Loader").AddComponent<delayedLoadLevelOnStart>();
         Set(loader, "levelToLoad", LevelNames.gameScene);
         Set(loader, "delay", 0.5f);
+
+        // The splash: the logo fades in and away, the intro slides fade in turn with their sound,
+        // the loading text scrambles into place when the splash's animation event starts it.
+        Transform splash = Canvas("PreloaderCanvas");
+        Image logo = UI("Logo", splash, 0.3f, 0.55f, 0.7f, 0.85f).AddComponent<Image>();
+        UIOnStartCrossFade logoFade = logo.gameObject.AddComponent<UIOnStartCrossFade>();
+        Set(logoFade, "toCrossFade", logo);
+        Set(logoFade, "alsoFadeAway", true);
+        Set(logoFade, "timeBetweenFade", 0.3f);
+        logoFade.duration = 0.1f;
+        GameObject intro = UI("IntroSlides", splash, 0.3f, 0.2f, 0.7f, 0.5f);
+        PlaySound introSound = intro.AddComponent<PlaySound>();
+        Set(introSound, "source", Src(intro, null));
+        Set(introSound, "clip", Clip("introSound", 0.2f));
+        VideoFader video = intro.AddComponent<VideoFader>();
+        video.listParent = intro;
+        Set(video, "source", introSound);
+        Set(video, "doLoop", false);
+        for (int i = 0; i < 2; i++)
+        {
+            Image slide = UI("IntroSlide" + i, intro.transform, 0.3f, 0.2f, 0.7f, 0.5f).AddComponent<Image>();
+            UICrossFader fader = slide.gameObject.AddComponent<UICrossFader>();
+            Set(fader, "toCrossFade", slide);
+            fader.duration = 0.1f;
+            video.Segments.Add(new VideoFader.SegmentData { Fader = fader, duration = 0.15f, audio = PlaySound.availableSounds.basic });
+        }
+        Text loading = Txt("LoadingText", splash, "", 0.3f, 0.05f, 0.7f, 0.15f);
+        PreloaderTextEffect scramble = loading.gameObject.AddComponent<PreloaderTextEffect>();
+        Set(scramble, "toSet", loading);
+        Set(scramble, "duration", 0.3f);
+        Set(scramble, "updateInterval", 0.05f);
     }
 
     static GameObject Keep(string name)

@@ -19,7 +19,7 @@ public class ScreenshotMovie : MonoBehaviour
         //create the screen shot folder
         realFolder = folder;
 
-        realFolder = Directory.GetCurrentDirectory() + "\\" + realFolder;
+        realFolder = Directory.GetCurrentDirectory() + "/" + realFolder;
 
         int counter = 1;
         while (Directory.Exists(realFolder))
