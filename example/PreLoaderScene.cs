@@ -51,9 +51,13 @@ public static partial class Scenes
         Keep("ParticleSwitch").AddComponent<ParticleSwitch>().masterParticleSwitch = true;
         Keep("BackButtonHandler").AddComponent<BackButtonHandler>();
 
+        // The intro movie, under a name made unique; it and the loader both go on to gameScene after a second.
+        GameObject introVideo = Obj("IntroVideo");
+        introVideo.AddComponent<UniqueName>();
+        Set(introVideo.AddComponent<PlayIntroVideo>(), "levelToLoad", LevelNames.gameScene);
         delayedLoadLevelOnStart loader = Obj("Loader").AddComponent<delayedLoadLevelOnStart>();
         Set(loader, "levelToLoad", LevelNames.gameScene);
-        Set(loader, "delay", 0.5f);
+        Set(loader, "delay", 1f);
     }
 
     static GameObject Keep(string name)

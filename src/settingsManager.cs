@@ -35,6 +35,9 @@ public class settingsManager : MonoBehaviour {
 		if (musicToggle != null) {
 			musicToggle.isOn = (vo > .001f);
 		}
+		// setting isOn fires the toggle callbacks, which put the standard volume back: keep the read ones
+		AudioMixerWrapper.updateFXVolume (fx);
+		AudioMixerWrapper.updateMusicVolume (vo);
 	}
 
 	public void updateFXVolume(float value){

@@ -133,6 +133,8 @@ namespace UnityEngine
                 foreach (Object o in due) DestroyNow(o);
             }
             if (pendingLoad >= 0) { int i = pendingLoad; pendingLoad = -1; LoadNow(i); }
+            // Quitting closes the app: every live object, kept ones too, gets OnDisable and OnDestroy.
+            if (QuitRequested) foreach (GameObject g in objects.ToArray()) if (!g.destroyed && (object)g.transform.parentT == null && !g.asset) DestroyNow(g);
             Time.Advance();
             objects.RemoveAll(g => g.destroyed);
             behaviours.RemoveAll(b => b.destroyed);
