@@ -202,6 +202,7 @@ public static partial class Scenes
         glow.AddComponent<MeshRenderer>().material = Mat("firebomb");
         glow.AddComponent<fireBombSkinManager>().colorChangeSpeed = 1f;
         GameObject shield = Bonus<shieldPick>("Shield", scoreKeeper.scoreIncreaseType.noScoreNeeded);
+        shield.AddComponent<skinSpecificPickableSpawnController>().requiredSkin = skinId.level8; // shieldPick re-arms the demonic skin
 
         GameObject lamp = Pre("Lamp");
         Animator lampAnim = lamp.AddComponent<Animator>();
