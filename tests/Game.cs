@@ -32,7 +32,13 @@ public static class Game
     static object Copy(object v)
     {
         if (v is Array a) return a.Clone();
-        if (v is IList || v is IDictionary) return Activator.CreateInstance(v.GetType(), v);
+        if (v is IDictionary d)
+        {
+            IDictionary copy = (IDictionary)Activator.CreateInstance(v.GetType());
+            foreach (DictionaryEntry e in d) copy.Add(e.Key, Copy(e.Value));
+            return copy;
+        }
+        if (v is IList) return Activator.CreateInstance(v.GetType(), v);
         return v;
     }
 
@@ -41,6 +47,7 @@ public static class Game
     {
         Driver.Reset();
         Driver.Quiet = true;
+        UnityEngine.Random.InitState(1);
         foreach (var (field, value) in firstStatics) field.SetValue(null, Copy(value));
         if (!keepSaves || SaveFolder == null)
         {
