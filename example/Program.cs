@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,6 +10,8 @@ public static class Program
 {
     static readonly System.Random dice = new System.Random(7);
     static readonly Dictionary<GameObject, bool> noticed = new Dictionary<GameObject, bool>();
+    static readonly SortedDictionary<int, int> placed = new SortedDictionary<int, int>();
+    static int jumps, loaded, unloaded;
 
     public static int Main()
     {
@@ -21,12 +24,19 @@ public static class Program
         On(eventChannels.inGame, inGameChannelEvents.trackedEventHappened, e => ((trackEventArg)e).trackType == trackKeeper.trackedEventType.warp ? "warp: " + AlleyDataHolder.currentLanes + " lanes" : null);
         On(eventChannels.inGame, inGameChannelEvents.fireBombTaken, e => "firebomb: the enemies burn");
         On(eventChannels.inGame, inGameChannelEvents.gameOver, e => { over = true; return "game over: score " + scoreKeeper.instance.Score; });
+        bool spawned = false, jumping = false;
+        On(eventChannels.inGame, inGameChannelEvents.spawnObstacles, e => { spawned = true; return null; });
+        On(eventChannels.inGame, inGameChannelEvents.signalEndIsNear, e => { loaded++; return null; });
+        On(eventChannels.inGame, inGameChannelEvents.laneSectionDestruction, e => { unloaded++; return null; });
 
         string scene = null;
         Driver.LoadFirst(LevelNames.PreLoader.ToString());
         Func<bool> step = () =>
         {
             Driver.Step();
+            if (spawned) { spawned = false; CountPlaced(); }
+            if (JumpExecutor.isJumping && !jumping) jumps++;
+            jumping = JumpExecutor.isJumping;
             if (Application.loadedLevelName != scene) Console.WriteLine("scene: " + (scene = Application.loadedLevelName));
             return Driver.QuitRequested;
         };
@@ -41,7 +51,8 @@ public static class Program
             if (held > 0 && --held == 0) Driver.MouseUp(middle);
             else if (held == 0 && frame % 2 == 0 && frame < 120 * 60 && WantsJump()) { Driver.MouseDown(middle); held = 27; }
             if (step()) break;
-            if (frame % 600 == 0) Console.WriteLine("t " + frame / 60 + "s: score " + scoreKeeper.instance.Score + ", lanes " + AlleyDataHolder.currentLanes + ", kills " + trackKeeper.instance.Kills);
+            if (frame % 600 == 0) Console.WriteLine("t " + frame / 60 + "s: score " + scoreKeeper.instance.Score + ", lanes " + AlleyDataHolder.currentLanes + ", kills " + trackKeeper.instance.Kills
+                + ", jumps " + jumps + ", sections loaded " + loaded + " / unloaded " + unloaded + ", obstacles placed by lane " + string.Join(" ", placed.Select(p => p.Key + ":" + p.Value)));
         }
         for (int i = 0; i < 120; i++) step();
         ScoreData saved = ExtendPermanent.load<ScoreData>(Permanent.ScoreData);
@@ -73,6 +84,20 @@ public static class Program
             else if (p.x > 2.5f && p.x < 4.5f && Notice(c.gameObject)) jump = true;
         }
         return jump;
+    }
+
+    /// <summary>Counts, by lane position, the obstacles and pick-ups placed at the spawn point this frame.</summary>
+    static void CountPlaced()
+    {
+        foreach (LaneAnimator lane in Driver.FindAll<LaneAnimator>())
+        {
+            if (!AlleyDataHolder.laneExists(lane.gameObject)) continue;
+            int pos = AlleyDataHolder.getIntendedPos(lane.gameObject), n;
+            placed.TryGetValue(pos, out n);
+            foreach (Transform t in Driver.FindAll<Transform>())
+                if ((t.GetComponent<EnemyDeathManager>() != null || t.GetComponent<pickBonusManager>() != null) && Mathf.Abs(t.position.x - Scenes.SectionLength) < 0.01f && Mathf.Abs(t.position.y - lane.transform.position.y - 1f) < 3f) n++;
+            placed[pos] = n;
+        }
     }
 
     static bool Notice(GameObject g)

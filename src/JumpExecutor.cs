@@ -35,7 +35,7 @@ public class JumpExecutor : MonoBehaviour {
 	{
         state = jumpState.none;
 
-        interruptedInput = true; //debug per impedire salti se il player parte tappando
+        interruptedInput = false; //debug per impedire salti se il player parte tappando
 	}
 
     private void JumpUpdater(System.Object o, eventArgExtend e)
