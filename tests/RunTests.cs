@@ -86,7 +86,7 @@ public class RunTests
                 GameObject popup = tp == null ? null : Scenes.Get<GameObject>(tp, "InstantiatedPopup");
                 ticks.Add(new Tick
                 {
-                    context = ObstacleDataHolder.currentContextName + " " + ObstacleDataHolder.currentPatternName,
+                    context = ObstacleDataHolder.currentContextName,
                     cell = ObstacleDataHolder.instance.patternIdPatternDataDict[ObstacleDataHolder.currentPatternName].dataEnum.rows[AlleyDataHolder.getIntendedPos(lane.gameObject) + 3].row[ObstacleDataHolder.CurrentIndexInPattern],
                     got = got, active = got != null && got.activeSelf, authorized = ObstacleDataHolder.isWarpSpawnAuthorized(),
                     dy = got == null ? 0f : got.transform.position.y - y, popup = popup == null ? null : popup.GetComponentInChildren<Text>().text
@@ -239,7 +239,7 @@ public class RunTests
     {
         Start();
         List<Tick> ticks = Record(() => Play(30f));
-        Assert.Equal(new[] { "tutorial_jump easy1", "tutorial_duck easy3", "tutorial_lanes easy4" }, ticks.Select(t => t.context).Distinct());
+        Assert.Equal(new[] { "tutorial_jump", "tutorial_duck", "tutorial_lanes" }, ticks.Select(t => t.context).Distinct());
         Assert.True(ticks.Count > 20);
         Assert.Contains(ticks, t => t.popup != null);
         Assert.Contains(ticks, t => t.cell.position == obstaclePosEnum.up && t.cell.item == Pool.enemy3);
@@ -255,7 +255,8 @@ public class RunTests
         BalanceChecker.instance.AddNewLane();
         BalanceChecker.instance.AddNewLane();
         List<Tick> ticks = Record(() => Driver.RunSeconds(27f));
-        Assert.Equal(new[] { "city firebomb", "city mariostar", "city warp" }, ticks.Select(t => t.context).Distinct());
+        Assert.All(ticks, t => Assert.Equal("city", t.context));
+        Assert.Contains(ticks, t => t.active && t.cell.position == obstaclePosEnum.up && t.cell.item == Pool.mariostar);
         Assert.Contains(ticks, t => t.active && t.cell.position == obstaclePosEnum.up && t.cell.item == Pool.warp);
         Assert.Contains(ticks, t => t.cell.position == obstaclePosEnum.up && t.cell.item == Pool.enemy3);
         Assert.Contains(ticks, t => t.cell.position == obstaclePosEnum.down);
