@@ -47,7 +47,6 @@ public static class Game
     {
         Driver.Reset();
         Driver.Quiet = true;
-        UnityEngine.Random.InitState(1);
         foreach (var (field, value) in firstStatics) field.SetValue(null, Copy(value));
         if (!keepSaves || SaveFolder == null)
         {
