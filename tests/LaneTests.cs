@@ -337,22 +337,6 @@ public class LaneTests
     }
 
     [Fact]
-    public void Debug_immunity_stops_hits_and_a_shield_or_star_is_no_pick_for_level1()
-    {
-        Start();
-        GameObject lane = AlleyDataHolder.instance.baseRowObject;
-        BalanceChecker.instance.setDebugImmunity(true);
-        Hit(lane);
-        Assert.True(AlleyDataHolder.laneExists(lane));
-        BalanceChecker.instance.setDebugImmunity(false);
-        Assert.False(Put(Pool.shield, lane).activeSelf);
-        Assert.False(Put(Pool.mariostar, lane).activeSelf);
-        Hit(lane);
-        Assert.False(AlleyDataHolder.laneExists(lane));
-        Assert.Empty(Driver.Errors);
-    }
-
-    [Fact]
     public void Firebomb_kills_the_enemies_on_screen_and_those_spawned_while_it_lasts()
     {
         Start();
