@@ -18,7 +18,6 @@ namespace DeltaDNA
         public Settings Settings { get; private set; }
         public string ClientVersion { get; set; }
         public string UserID { get; private set; }
-        public bool HasStarted { get; private set; }
 
         DDNA() { Settings = new Settings(); }
 
@@ -27,7 +26,6 @@ namespace DeltaDNA
         {
             if (userID != AUTO_GENERATED_USER_ID) UserID = userID;
             else if (UserID == null) UserID = Guid.NewGuid().ToString();
-            HasStarted = true;
             UnityEngine.Debug.Log("DDNA started: env " + envKey + ", user " + UserID + ", client " + ClientVersion);
         }
 

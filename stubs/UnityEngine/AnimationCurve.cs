@@ -47,15 +47,5 @@ namespace UnityEngine
             float span = b.time - a.time;
             return span <= 0f ? b.value : a.value + (b.value - a.value) * (time - a.time) / span;
         }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return Linear(timeStart, value, timeEnd, value);
-        }
     }
 }

@@ -15,20 +15,15 @@ namespace UnityEngine
         public readonly List<string> triggerHistory = new List<string>();
 
         public void SetTrigger(string name) { setTriggers.Add(name); triggerHistory.Add(name); }
-        public void ResetTrigger(string name) { setTriggers.Remove(name); }
-        /// Whether the trigger is set and not reset (the stand-in's own).
-        public bool IsTriggerSet(string name) { return setTriggers.Contains(name); }
         /// Whether the trigger was ever set (the stand-in's own).
         public bool WasTriggered(string name) { return triggerHistory.Contains(name); }
 
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) { bool v; bools.TryGetValue(name, out v); return v; }
         public void SetInteger(string name, int value) { ints[name] = value; }
-        public int GetInteger(string name) { int v; ints.TryGetValue(name, out v); return v; }
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { float v; floats.TryGetValue(name, out v); return v; }
 
-        public void Play(string stateName) { Play(stateName, 0); }
         public void Play(string stateName, int layer) { states[layer] = stateName; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

@@ -5,11 +5,7 @@ namespace UnityEngine
     {
         public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
-        public Color backgroundColor { get; set; } = Color.black;
         public float aspect => (float)Screen.width / Screen.height;
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
 
         // First enabled camera on an active scene object tagged "MainCamera".
         public static Camera main
@@ -28,13 +24,6 @@ namespace UnityEngine
             Vector3 c = transform.position;
             float h = orthographicSize * 2f, w = h * aspect;
             return new Vector3((p.x - c.x) / w * Screen.width + Screen.width / 2f, (p.y - c.y) / h * Screen.height + Screen.height / 2f, p.z - c.z);
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 s)
-        {
-            Vector3 c = transform.position;
-            float h = orthographicSize * 2f, w = h * aspect;
-            return new Vector3((s.x - Screen.width / 2f) / Screen.width * w + c.x, (s.y - Screen.height / 2f) / Screen.height * h + c.y, s.z + c.z);
         }
     }
 }

@@ -6,12 +6,7 @@ namespace UnityEngine
     public sealed class Debug
     {
         public static void Log(object message) => Write(Text(message));
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogWarning(object message) => Write("WARNING: " + Text(message));
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Write("ERROR: " + Text(message));
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogException(Exception exception) => Write("ERROR: " + exception);
 
         static string Text(object message) => message == null ? "Null" : message.ToString();
 

@@ -28,7 +28,6 @@ namespace UnityEngine
             if (i >= 0) scenes[i] = new KeyValuePair<string, Action>(name, build);
             else scenes.Add(new KeyValuePair<string, Action>(name, build));
         }
-        internal static int SceneCount => scenes.Count;
         static int SceneIndex(string name) => scenes.FindIndex(s => s.Key == name);
 
         public static void LoadFirst(string name)
@@ -44,11 +43,6 @@ namespace UnityEngine
             if (i < 0) Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
             else pendingLoad = i;
         }
-        internal static void RequestLoad(int index)
-        {
-            if (index < 0 || index >= scenes.Count) Debug.LogError("Level " + index + " couldn't be loaded because it has not been added to the build settings.");
-            else pendingLoad = index;
-        }
 
         // Roots not kept by DontDestroyOnLoad go; the builder runs with Awake/OnEnable deferred; then OnLevelWasLoaded.
         static void LoadNow(int index)
@@ -56,7 +50,6 @@ namespace UnityEngine
             foreach (GameObject g in objects.ToArray())
                 if (!g.destroyed && (object)g.transform.parentT == null && !g.asset && !g.keep) DestroyNow(g);
             Application.loadedLevelName = scenes[index].Key;
-            Application.loadedLevel = index;
             building++;
             try { scenes[index].Value?.Invoke(); }
             catch (Exception e) { Fail(e, "scene " + scenes[index].Key); }
@@ -99,7 +92,6 @@ namespace UnityEngine
         public static void Touch(int fingerId, Vector2 position, TouchPhase phase) => Input.AddTouch(fingerId, position, phase);
         public static void MouseDown(Vector2 position) => Input.MouseDown(position);
         public static void MouseUp(Vector2 position) => Input.MouseUp(position);
-        public static void MouseMove(Vector2 position) => Input.MouseMove(position);
         public static void Key(KeyCode key) => Input.Key(key);
         public static void SetScreen(int width, int height) => Screen.Set(width, height);
 
@@ -170,7 +162,6 @@ namespace UnityEngine
             Input.Reset();
             Screen.Set(1920, 1080);
             Application.loadedLevelName = "";
-            Application.loadedLevel = -1;
             QuitRequested = false;
             try { Resetting?.Invoke(); }
             catch (Exception e) { Fail(e, "reset"); }

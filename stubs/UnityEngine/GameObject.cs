@@ -27,7 +27,6 @@ namespace UnityEngine
 
         public Transform transform => (Transform)components[0];
         public string tag { get => tagF; set => tagF = value; }
-        public bool CompareTag(string t) => tagF == t;
         public bool activeSelf => activeF;
         public bool activeInHierarchy
         {
@@ -69,11 +68,6 @@ namespace UnityEngine
         {
             foreach (Component c in components) if (!c.destroyed && c is T t) return t;
             return default(T);
-        }
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
         }
         public T[] GetComponents<T>()
         {

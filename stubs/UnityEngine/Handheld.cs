@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine's Handheld movie player: nothing is shown, the movie is logged.
 namespace UnityEngine
 {
-    public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+    public enum FullScreenMovieControlMode { CancelOnInput }
 
     public class Handheld
     {

@@ -16,7 +16,6 @@ namespace UnityEngine
             mainTextureOffset = source.mainTextureOffset;
         }
 
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Vector2 mainTextureOffset { get; set; }
 
         public void SetColor(string name, Color color) { colors[name] = color; }

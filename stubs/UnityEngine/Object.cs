@@ -37,30 +37,16 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().FullName + ")";
 
         public static Object Instantiate(Object original) => Cloner.Clone(original, false, default, default);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, true, position, rotation);
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, false, default, default);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, true, position, rotation);
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t) { if (Alive(obj)) Driver.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) => Driver.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject g = target as GameObject ?? (target as Component)?.go;
             if (Alive(g)) g.transform.root.go.keep = true;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (GameObject g in Driver.objects.ToArray())
-            {
-                if (g.destroyed || g.IsAsset || !g.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(g)) return g;
-                foreach (Component c in g.components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            }
-            return null;
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Collider, BoxCollider and Rigidbody: axis-aligned trigger boxes checked each frame.
+// Stand-in for UnityEngine's Collider and BoxCollider: axis-aligned trigger boxes checked each frame.
 using System;
 using System.Collections.Generic;
 
@@ -15,13 +15,6 @@ namespace UnityEngine
     }
 
     public class BoxCollider : Collider { }
-
-    public class Rigidbody : Component
-    {
-        public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
-        public Vector3 velocity { get; set; }
-    }
 
     public static partial class Driver
     {

@@ -6,11 +6,8 @@ namespace UnityEngine
     public class Renderer : Component
     {
         [SerializeField] Material[] m_Materials = new Material[0];
-        [SerializeField] bool m_Enabled = true;
         // The copies this renderer made (not serialized: an Instantiate copy makes its own).
         readonly List<Material> owned = new List<Material>();
-
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 
         public Material sharedMaterial
         {
@@ -59,8 +56,6 @@ namespace UnityEngine
     public sealed class SpriteRenderer : Renderer
     {
         [SerializeField] Sprite m_Sprite;
-        [SerializeField] Color m_Color = Color.white;
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
-        public Color color { get { return m_Color; } set { m_Color = value; } }
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
         public static int width { get; private set; } = 1920;
         public static int height { get; private set; } = 1080;
         public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
-        public static float dpi => 96f;
         internal static void Set(int w, int h) { width = w; height = h; }
     }
 }

@@ -1,13 +1,12 @@
 // Stand-in for UnityEngine's Texture2D, TextureFormat and Sprite: sizes only, no pixels.
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
     public sealed class Texture2D : Object
     {
         public int width { get; private set; }
         public int height { get; private set; }
-        public TextureFormat format { get; private set; }
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 
@@ -15,7 +14,6 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            this.format = format;
         }
 
         /// Would copy screen pixels into the texture; no pixels are kept here.
@@ -25,18 +23,14 @@ namespace UnityEngine
 
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
 
         /// A sprite over a part of a texture; `Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero)` makes a blank placeholder.
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             Sprite s = new Sprite();
             s.name = "";
-            s.texture = texture;
             s.rect = rect;
-            s.pivot = pivot;
             return s;
         }
     }

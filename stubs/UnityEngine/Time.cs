@@ -7,11 +7,7 @@ namespace UnityEngine
         internal static double timeD, unscaledD;
         public static float time => (float)timeD;
         public static float deltaTime => Frame * timeScale;
-        public static float smoothDeltaTime => deltaTime;
         public static float unscaledTime => (float)unscaledD;
-        public static float unscaledDeltaTime => Frame;
-        // The simulated clock: unscaled time since the driver started.
-        public static float realtimeSinceStartup => (float)unscaledD;
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int captureFramerate { get; set; }

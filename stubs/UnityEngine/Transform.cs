@@ -16,7 +16,6 @@ namespace UnityEngine
         public Vector3 localPosition { get => lp; set => lp = value; }
         public Quaternion localRotation { get => lr; set => lr = value; }
         public Vector3 localScale { get => ls; set => ls = value; }
-        public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
 
         public Vector3 position
         {
@@ -28,11 +27,7 @@ namespace UnityEngine
             get => (object)parentT == null ? lr : parentT.rotation * lr;
             set => lr = (object)parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => (object)parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls);
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
-        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -45,8 +40,6 @@ namespace UnityEngine
             Vector3 v = Quaternion.Inverse(lr) * (p - lp);
             return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
         }
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
         static float Div(float a, float b) => b == 0f ? 0f : a / b;
 
         public Transform parent { get => parentT; set => SetParent(value, true); }
@@ -89,19 +82,12 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string n) => Find(n);
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; (object)t != null; t = t.parentT) if (ReferenceEquals(t, p)) return true;
-            return false;
-        }
-        public int GetSiblingIndex() => (object)parentT == null ? 0 : parentT.children.IndexOf(this);
         public void SetSiblingIndex(int i)
         {
             if ((object)parentT == null) return;
             parentT.children.Remove(this);
             parentT.children.Insert(Mathf.Clamp(i, 0, parentT.children.Count), this);
         }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
         public void Translate(Vector3 v) => position += rotation * v;
@@ -120,8 +106,6 @@ namespace UnityEngine
         public Vector2 anchorMin { get => aMin; set => aMin = value; }
         public Vector2 anchorMax { get => aMax; set => aMax = value; }
         public Vector2 anchoredPosition { get => aPos; set => aPos = value; }
-        public Vector2 sizeDelta { get => size; set => size = value; }
-        public Vector2 pivot { get => piv; set => piv = value; }
         public Vector2 offsetMin
         {
             get => aPos - Vector2.Scale(size, piv);

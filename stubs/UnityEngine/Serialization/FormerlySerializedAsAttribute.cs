@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Serialization's FormerlySerializedAs: the field's old serialized name (nothing reads it here).
+// Stand-in for UnityEngine.Serialization's FormerlySerializedAs: it only marks fields here.
 using System;
 
 namespace UnityEngine.Serialization
@@ -6,7 +6,6 @@ namespace UnityEngine.Serialization
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class FormerlySerializedAsAttribute : Attribute
     {
-        public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
-        public string oldName { get; private set; }
+        public FormerlySerializedAsAttribute(string oldName) { }
     }
 }

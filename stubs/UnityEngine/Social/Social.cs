@@ -9,9 +9,6 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         void Authenticate(Action<bool> callback);
-        bool authenticated { get; }
-        string userName { get; }
-        string id { get; }
     }
 }
 
@@ -22,8 +19,6 @@ namespace UnityEngine
         sealed class LocalUser : ILocalUser
         {
             public bool authenticated { get; set; }
-            public string userName { get { return "LocalPlayer"; } }
-            public string id { get { return "local"; } }
 
             public void Authenticate(Action<bool> callback)
             {
