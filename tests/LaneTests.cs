@@ -170,6 +170,17 @@ public class LaneTests
         Assert.Empty(Driver.Errors);
     }
 
+    // After a game over with no continue offered: the new-best panel, the recap, then the start panel again.
+    static void NoContinueThenBackToStart()
+    {
+        Driver.RunSeconds(2);
+        Assert.False(Shown("ContinuePanel"));
+        Assert.True(Shown("NewBestPanel"));
+        Game.Press("NewBestContinueButton");
+        Game.Press("RecapContinueButton");
+        Assert.True(Driver.RunUntil(() => Driver.Find("StartButton") != null && Driver.Find("StartButton").activeInHierarchy, 3));
+    }
+
     [Fact]
     public void J8_continue_with_an_ad()
     {
@@ -187,12 +198,7 @@ public class LaneTests
         int second = UntilOver(2);
         Assert.True(second > first);
         Assert.Equal(second, Saved().totalXP);
-        Driver.RunSeconds(2);
-        Assert.False(Shown("ContinuePanel"));
-        Assert.True(Shown("NewBestPanel"));
-        Game.Press("NewBestContinueButton");
-        Game.Press("RecapContinueButton");
-        Assert.True(Driver.RunUntil(() => Driver.Find("StartButton") != null && Driver.Find("StartButton").activeInHierarchy, 3));
+        NoContinueThenBackToStart();
         Assert.True(adManager.instance.CanShow());
         Assert.Empty(Driver.Errors);
     }
@@ -203,12 +209,7 @@ public class LaneTests
         Start();
         Advertisement.Ready = false;
         UntilOver();
-        Driver.RunSeconds(2);
-        Assert.False(Shown("ContinuePanel"));
-        Assert.True(Shown("NewBestPanel"));
-        Game.Press("NewBestContinueButton");
-        Game.Press("RecapContinueButton");
-        Assert.True(Driver.RunUntil(() => Driver.Find("StartButton") != null && Driver.Find("StartButton").activeInHierarchy, 3));
+        NoContinueThenBackToStart();
         Advertisement.Ready = true;
         Game.Press("StartButton");
         UntilOver(2);
