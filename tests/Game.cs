@@ -90,6 +90,4 @@ public static class Game
         Driver.MouseUp(middle);
         Driver.Step();
     }
-
-    public static T Find<T>() where T : Component { return Driver.Find<T>(); }
 }

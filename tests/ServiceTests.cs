@@ -187,7 +187,7 @@ public class ServiceTests
         AudioSource sound = Driver.Find("IntroSlides").GetComponent<AudioSource>();
         Text text = Driver.Find("LoadingText").GetComponent<Text>();
         Driver.Step();
-        Game.Find<PreloaderTextEffect>().startSetString("loading");
+        Driver.Find<PreloaderTextEffect>().startSetString("loading");
         Driver.RunSeconds(0.11f);
         Assert.Equal(1f, Alpha("Logo"), 2);
         Assert.Equal(1f, Alpha("IntroSlide0"), 2);
