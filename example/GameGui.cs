@@ -169,7 +169,9 @@ public static partial class Scenes
         debugJumpButton.gameObject.AddComponent<CanvasRenderer>();
         debugJumpButton.gameObject.AddComponent<HoldButton>();
         debugJumpButton.gameObject.AddComponent<debugJump>();
-        Tgl("DebugImmunityToggle", debug.transform, 0.83f, 0.4f, 0.98f, 0.48f).onValueChanged.AddListener(Driver.Find<BalanceChecker>().setDebugImmunity);
+        Toggle immunity = Tgl("DebugImmunityToggle", debug.transform, 0.83f, 0.4f, 0.98f, 0.48f);
+        immunity.isOn = false;
+        immunity.onValueChanged.AddListener(Driver.Find<BalanceChecker>().setDebugImmunity);
         debug.SetActive(false);
     }
 

@@ -29,6 +29,9 @@ public static partial class Scenes
 
         PoolManager pool = Obj("PoolManager").AddComponent<PoolManager>();
         Set(pool, "converter", Pools());
+        // The cap (5 x 20) holds every section of seven lanes: a box returned above it is destroyed
+        // with the obstacles still on it.
+        Set(pool, "poolBlockNum", 20);
 
         // The world trembles when a lane goes; it holds the lane slots and the lanes.
         GameObject world = Obj("World");

@@ -291,6 +291,23 @@ public class LaneTests
         Assert.Empty(Driver.Errors);
     }
 
+    [Fact]
+    public void Seven_lanes_lost_down_to_game_over_all_leave_with_their_sections_and_obstacles_back_in_the_pool()
+    {
+        Start();
+        GameObject first = AlleyDataHolder.instance.baseRowObject;
+        for (int i = 0; i < 6; i++) Space();
+        Wait(40);
+        UntilOver();
+        Driver.RunSeconds(3);
+        Assert.Empty(Driver.Errors);
+        Assert.True(first == null);
+        Assert.DoesNotContain(Driver.FindAll<LaneAnimator>(), l => l.gameObject.activeInHierarchy);
+        // Score popups stay with their enemy and props with their section; the first lane's sections go with it.
+        Pool[] held = { Pool.enemyScorePopup, Pool.prop };
+        Assert.All(Driver.FindAll<BasicPoolIntegration>().Where(b => b.linkedObj != null && !held.Contains(b.birthPool)), b => Assert.Contains(b, PoolManager.instance.Pooled[b.birthPool]));
+    }
+
     static GameObject Armour(GameObject lane) { return lane.transform.Find("Player/Body").GetComponentInChildren<playerLocalAnimManager>().transform.Find("ArmorElement").gameObject; }
 
     [Theory]

@@ -410,7 +410,7 @@ public class ServiceTests
         Toggle immune = Driver.Find("DebugImmunityToggle").GetComponent<Toggle>();
         Driver.Toggle(immune, true);
         Place(Pool.enemy1);
-        Driver.RunSeconds(0.5f);
+        Driver.RunSeconds(1.5f);
         Assert.Equal(1, AlleyDataHolder.currentLanes);
         Driver.Toggle(immune, false);
         Place(Pool.enemy1);
