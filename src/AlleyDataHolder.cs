@@ -80,7 +80,7 @@ public class AlleyDataHolder : MonoBehaviour {
             Dictionary<string, string> titleDataDict = PlayFabManager.Instance.titleData;
 
             if (titleDataDict.ContainsKey("linearXpIncrement")) {
-                linearXPIncrement = float.Parse(titleDataDict["linearXpIncrement"]);
+                linearXPIncrement = float.Parse(titleDataDict["linearXpIncrement"], System.Globalization.CultureInfo.InvariantCulture);
             }
 
         }

@@ -16,7 +16,7 @@ public class AppsFlyerCustomManager : MonoBehaviour
 	{
 		if (UserID != null)
 		{
-			AppsFlyer.setCustomerUserID(DeltaDNA.DDNA.Instance.UserID);
+			AppsFlyer.setCustomerUserID(UserID);
 		}
 
 		AppsFlyer.init("YOUR_APPSFLYER_DEV_KEY");

@@ -34,8 +34,11 @@ public static class ExtendPermanent{
 		else
 			file = File.Create (getPersistentFilePath (fileName));
 
-		bFormatter.Serialize(file, toSave);
-        file.Close();
+		try {
+			bFormatter.Serialize(file, toSave);
+		} finally {
+			file.Close();
+		}
     }
     
 
@@ -72,8 +75,11 @@ public static class ExtendPermanent{
 		if (File.Exists (getPersistentFilePath (fileName))) {
 			BinaryFormatter bFormatter = new BinaryFormatter ();
 			FileStream file = File.Open (getPersistentFilePath (fileName), FileMode.Open);
-			retval = (T)bFormatter.Deserialize (file);
-			file.Close ();
+			try {
+				retval = (T)bFormatter.Deserialize (file);
+			} finally {
+				file.Close ();
+			}
 		}
 		return retval;
 	}

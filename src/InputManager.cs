@@ -76,6 +76,7 @@ using UnityEngine.EventSystems;
                                 lastTapDuration = Time.time - lastTapStart;
                                 break;
                     case TouchPhase.Ended:
+                    case TouchPhase.Canceled:
                         isTapping = false;
                         break;
                                     

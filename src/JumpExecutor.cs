@@ -140,13 +140,10 @@ public class JumpExecutor : MonoBehaviour {
 
     void executeJumpPhase(AnimationCurve curve, jumpState nexState)
     {
-        if (jumpTimeSoFar <= UtilityMods.duration(curve))
+        float phaseTime = state == jumpState.stalling ? jumpTimeSoFar : jumpTimeSoFar * ( 1 + (AlleyDataHolder.instance.linearXPIncrement * scoreKeeper.instance.Score / 1000));
+        if (phaseTime <= UtilityMods.duration(curve))
         {
-            if (state == jumpState.stalling)
-            {
-                setPlayerHeight(curve.Evaluate(jumpTimeSoFar));
-            }
-            else setPlayerHeight(curve.Evaluate(jumpTimeSoFar * ( 1 + (AlleyDataHolder.instance.linearXPIncrement * scoreKeeper.instance.Score / 1000))));
+            setPlayerHeight(curve.Evaluate(phaseTime));
 
         }
         else

@@ -108,7 +108,7 @@ public class LaneAnimator : MonoBehaviour {
             status = rowStatus.outro;
         }
         
-        if (eliminationEffect.isActiveAndEnabled  && gameObject.activeInHierarchy)
+        if (goPointerID.Equals(gameObjID) && eliminationEffect.isActiveAndEnabled  && gameObject.activeInHierarchy)
         {
 
             eliminationEffect.Play();

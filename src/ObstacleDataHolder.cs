@@ -50,8 +50,8 @@ public class ObstacleDataHolder : MonoBehaviour {
 
 		AlleyDataHolder.instance.speedTimer=context.speedTimer;
 
-		applyObstacleModifiers ();
 		initializeObstacleDistribution ();
+		applyObstacleModifiers ();
 
 	}
 	
@@ -242,7 +242,7 @@ public class ObstacleDataHolder : MonoBehaviour {
 			x.probabilityFactor.refreshTime();
 			this.patternProbabilityDict[x.patternId]=x.probability*x.probabilityFactor.CurrentValue;
 		}
-
+		applyObstacleModifiers ();
 	}
 	
 	protected virtual void resetObstacleDistribution(){

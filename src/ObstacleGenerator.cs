@@ -93,6 +93,11 @@ public class ObstacleGenerator : MonoBehaviour {
                    }
                 });
             }
+            if (keys.Count == 0)
+            {
+                callback();
+                isClearing = false;
+            }
         }
     }
 

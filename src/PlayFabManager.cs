@@ -104,6 +104,7 @@ public class PlayFabManager : MonoBehaviour {
 	  StatisticUpdate statUpdate = new StatisticUpdate();
 	  statUpdate.StatisticName = statisticName;
 	  statUpdate.Value = statisticValue;
+	  statUpdate.Version = statVersion;
 	  UpdatePlayerStatisticsRequest request = new UpdatePlayerStatisticsRequest();
 	  request.Statistics = new List<StatisticUpdate> ();
 	  request.Statistics.Add (statUpdate);

@@ -149,7 +149,7 @@ public class RecapXpAnimationManager : XPSliderLoader {
         float startTime = Time.time;
         int totalScoreSoFar = starting;
         while (Time.time <= startTime + seconds) {
-            totalScoreSoFar += (int)(((float)(reached - starting) / (float)seconds) * Time.deltaTime);
+            totalScoreSoFar = starting + (int)(((float)(reached - starting) / (float)seconds) * (Time.time - startTime));
             ScoreToIncrease.text = XPprefix + totalScoreSoFar.ToString();
             yield return new WaitForEndOfFrame();
         }

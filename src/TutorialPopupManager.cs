@@ -32,7 +32,7 @@ public class TutorialPopupManager : MonoBehaviour {
 	
 	public virtual void AttachPopup(string text)
 	{
-			InstantiatedPopup=Instantiate(PopupToShow, Vector3.zero, transform.rotation) as GameObject;
+			InstantiatedPopup=Instantiate(PopupToShow, transform.position + popupOffset, transform.rotation) as GameObject;
 
 
 		if(InstantiatedPopup.activeInHierarchy){

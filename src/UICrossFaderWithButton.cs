@@ -21,11 +21,13 @@ public class UICrossFaderWithButton : UICrossFader {
     public override void fadeOut()
     {
         base.fadeOut();
+        StopAllCoroutines();
         button.SetActive(false);
     }
     public override void preset(bool isIn)
     {
         base.preset(isIn);
+        StopAllCoroutines();
         button.SetActive(isIn);
     }
 }

@@ -89,6 +89,8 @@ public class scoreKeeper : MonoBehaviour {
 	}
 
 	public void OnDestroy(){
+		eventHandlerManager.RemoveListener (eventChannels.menu, menuChannelEvents.gameStart, onGameStart);
+		eventHandlerManager.RemoveListener (eventChannels.menu, menuChannelEvents.gameContinue, onGameContinue);
 		eventHandlerManager.RemoveListener (eventChannels.inGame, inGameChannelEvents.playerScoreIncrease, increaseScore);
 		eventHandlerManager.RemoveListener (eventChannels.inGame, inGameChannelEvents.gameOver, xpIncrementAndStore);
 	}

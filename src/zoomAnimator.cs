@@ -41,10 +41,9 @@ public class ZoomAnimator : MonoBehaviour {
 
         if (interpolationFactor < 1)
         {
+            interpolationFactor = Mathf.Clamp01(interpolationFactor + interpolationSpeed* Time.deltaTime);
             Camera.main.orthographicSize = lastChangeSize * (1 - interpolationFactor) + interpolationFactor * positionDict[target].cameraSize;
             Camera.main.transform.position = lastChangeTransform * (1-interpolationFactor) + interpolationFactor*(positionDict[target].target.position);
-
-            interpolationFactor += interpolationSpeed* Time.deltaTime;
         }
 	}
 }

@@ -126,6 +126,19 @@ public class LaneTests
         return scoreKeeper.instance.Score;
     }
 
+    [Fact]
+    public void The_first_lane_leaves_after_its_outro_even_with_no_obstacle_section_listed()
+    {
+        Game.Boot();
+        GameObject lane = AlleyDataHolder.instance.baseRowObject;
+        foreach (GameObject section in Scenes.Get<List<GameObject>>(lane.GetComponentInChildren<LaneManager>(), "sectionsList").ToList())
+            eventHandlerManager.Broadcast(null, eventChannels.inGame, inGameChannelEvents.laneSectionDestruction, new GOEventArg { gameObjectArg = section });
+        Driver.RunSeconds(1);
+        eventHandlerManager.Broadcast(null, eventChannels.inGame, inGameChannelEvents.eliminateLane, new GOEventArg { gameObjectArg = lane });
+        Assert.True(Driver.RunUntil(() => lane == null, 5));
+        Assert.Empty(Driver.Errors);
+    }
+
     static ScoreData Saved() { return Permanent.ScoreData.load<ScoreData>(); }
 
     [Fact]

@@ -70,7 +70,7 @@ public class RunTests
     }
 
     // What each lane placed on a spawn tick: the cell of its row, the object at the spawn point, its height over the lane.
-    class Tick { public string context; public BidimensionalArray_ObstaclePosEnum.posEnumPoolCouple cell; public GameObject got; public bool active, authorized; public float dy; public string popup; }
+    class Tick { public string context; public BidimensionalArray_ObstaclePosEnum.posEnumPoolCouple cell; public GameObject got; public bool active, authorized; public float dy; public string popup; public Vector3 popupAt; }
 
     static List<Tick> Record(Action run)
     {
@@ -89,7 +89,8 @@ public class RunTests
                     context = ObstacleDataHolder.currentContextName,
                     cell = ObstacleDataHolder.instance.patternIdPatternDataDict[ObstacleDataHolder.currentPatternName].dataEnum.rows[AlleyDataHolder.getIntendedPos(lane.gameObject) + 3].row[ObstacleDataHolder.CurrentIndexInPattern],
                     got = got, active = got != null && got.activeSelf, authorized = ObstacleDataHolder.isWarpSpawnAuthorized(),
-                    dy = got == null ? 0f : got.transform.position.y - y, popup = popup == null ? null : popup.GetComponentInChildren<Text>().text
+                    dy = got == null ? 0f : got.transform.position.y - y, popup = popup == null ? null : popup.GetComponentInChildren<Text>().text,
+                    popupAt = popup == null ? Vector3.zero : popup.transform.position - got.transform.position
                 });
             }
         };
@@ -112,6 +113,7 @@ public class RunTests
             Assert.Equal(pickUp ? 2.4f : 0f, t.dy, 2);
             Assert.Equal(item != Pool.warp || t.authorized, t.active);
             Assert.Equal(t.cell.tutorial.Length > 1 ? "Tap to jump!" : null, t.popup);
+            if (t.popup != null) Assert.Equal((0f, 4f), (t.popupAt.x, (float)Math.Round(t.popupAt.y, 2)));
         }
     }
 

@@ -73,7 +73,10 @@ public class ServiceTests
     [Fact] // J17: a linearXpIncrement in title data makes the lane speed and the jump grow with the score
     public void TitleDataSpeedsTheLane()
     {
-        Boot(() => PlayFabClientAPI.TitleData["linearXpIncrement"] = "1000");
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE"); // a comma decimal separator
+        try { Boot(() => PlayFabClientAPI.TitleData["linearXpIncrement"] = "1000.0"); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
         Assert.Equal(1000f, AlleyDataHolder.instance.linearXPIncrement);
         Game.Press("StartButton");
         Driver.RunSeconds(0.2f);
@@ -217,7 +220,11 @@ public class ServiceTests
         Assert.Equal(0f, Alpha("Slide0"), 2);
         Assert.Equal(1f, Alpha("Slide1"), 2);
         Assert.True(Driver.RunUntil(() => !button.activeSelf, 3f));
-        Driver.RunSeconds(0.5f);
+        UICrossFaderWithButton slide1 = Driver.Find("Slide1").GetComponent<UICrossFaderWithButton>();
+        slide1.fadeIn();
+        slide1.fadeOut(); // out again before its button was due: the button stays hidden
+        Driver.RunSeconds(0.6f);
+        Assert.False(button.activeSelf);
         Assert.Equal(1f, Alpha("Slide0"), 2);
         Assert.Equal(0f, Alpha("Slide1"), 2);
 

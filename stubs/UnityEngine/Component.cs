@@ -31,6 +31,7 @@ namespace UnityEngine
     {
         public Coroutine StartCoroutine(IEnumerator routine) => Driver.StartRoutine(this, routine);
         public void StopCoroutine(Coroutine routine) { if ((object)routine != null) routine.done = true; }
+        public void StopAllCoroutines() => Driver.StopRoutines(this);
         public static void print(object message) => Debug.Log(message);
     }
 }
