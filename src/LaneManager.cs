@@ -227,7 +227,7 @@ public class LaneManager : MonoBehaviour {
         foreach (GameObject go in toAddTo)
         {
             Vector3 iterPos = go.transform.position;
-            if (Mathf.Abs(iterPos.x - (targetPos.x - transform.position.x)) < 2)
+            if (Mathf.Abs(iterPos.x - (targetPos.x + transform.position.x)) < 2)
             {
                 alreadyPresent = true;
             }
