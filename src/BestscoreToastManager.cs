@@ -15,8 +15,8 @@ public class BestscoreToastManager : MonoBehaviour
     //--------------------
 	public void Awake()
 	{
-		eventHandlerManager.AddListener(eventChannels.menu,(System.Enum) menuChannelEvents.gameStart, reaction);
-		eventHandlerManager.AddListener(eventChannels.menu,(System.Enum) menuChannelEvents.gameContinue, reaction);
+		eventHandlerManager.AddListener(eventChannels.menu, menuChannelEvents.gameStart, reaction);
+		eventHandlerManager.AddListener(eventChannels.menu, menuChannelEvents.gameContinue, reaction);
 		// Reset only here, so the toast shows at most once for this object's lifetime, continues
 		// included.
 		notificationEmitted = false;
@@ -24,8 +24,8 @@ public class BestscoreToastManager : MonoBehaviour
 
 	public void OnDestroy()
 	{
-	    eventHandlerManager.RemoveListener(eventChannels.menu,(System.Enum) menuChannelEvents.gameStart, reaction);
-		eventHandlerManager.RemoveListener(eventChannels.menu,(System.Enum) menuChannelEvents.gameContinue, reaction);
+	    eventHandlerManager.RemoveListener(eventChannels.menu, menuChannelEvents.gameStart, reaction);
+		eventHandlerManager.RemoveListener(eventChannels.menu, menuChannelEvents.gameContinue, reaction);
 	}
 
 

@@ -23,9 +23,9 @@ public class ContinueGameGUIManager : MonoBehaviour {
     {
         // Continue reuses the start handler, so both events restore the in-game GUI and hide the
         // recap.
-        eventHandlerManager.AddListener(eventChannels.menu,(System.Enum) menuChannelEvents.gameStart, onGameStart);
-        eventHandlerManager.AddListener(eventChannels.menu,(System.Enum) menuChannelEvents.gameContinue, onGameStart);
-        eventHandlerManager.AddListener(eventChannels.inGame,(System.Enum) inGameChannelEvents.gameOver, onGameOver);
+        eventHandlerManager.AddListener(eventChannels.menu, menuChannelEvents.gameStart, onGameStart);
+        eventHandlerManager.AddListener(eventChannels.menu, menuChannelEvents.gameContinue, onGameStart);
+        eventHandlerManager.AddListener(eventChannels.inGame, inGameChannelEvents.gameOver, onGameOver);
     }
 
     /// <summary>
@@ -33,9 +33,9 @@ public class ContinueGameGUIManager : MonoBehaviour {
     /// </summary>
     public void OnDestroy()
     {
-        eventHandlerManager.RemoveListener(eventChannels.menu, (System.Enum)menuChannelEvents.gameStart, onGameStart);
-       eventHandlerManager.RemoveListener(eventChannels.menu, (System.Enum)menuChannelEvents.gameContinue, onGameStart);
-        eventHandlerManager.RemoveListener(eventChannels.inGame, (System.Enum)inGameChannelEvents.gameOver, onGameOver);
+        eventHandlerManager.RemoveListener(eventChannels.menu, menuChannelEvents.gameStart, onGameStart);
+       eventHandlerManager.RemoveListener(eventChannels.menu, menuChannelEvents.gameContinue, onGameStart);
+        eventHandlerManager.RemoveListener(eventChannels.inGame, inGameChannelEvents.gameOver, onGameOver);
     }
 
     public void onGameStart(object o, eventArgExtend e)
