@@ -87,6 +87,6 @@ public static class ExtendPermanent{
 
 	public static string getPersistentFilePath(string fileName){
 		// For example, "scores" becomes persistentDataPath + "/scores.dat".
-		return Application.persistentDataPath + "/" + fileName + extension;
+		return Application.persistentDataPath + pathSeparator + fileName + extension;
 	}
 }
