@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using Sent = UnityEngine.Analytics.Analytics;
 
-// J6-J10: losing lanes, game over, continue, bonuses and skins.
+// Losing lanes, game over, continue, bonuses and skins.
 public class LaneTests
 {
     static readonly Vector2 Mid = new Vector2(960, 540);
@@ -94,7 +94,7 @@ public class LaneTests
     static bool Leaving(GameObject lane) { return lane.GetComponent<LaneAnimator>().status == LaneAnimator.rowStatus.outro; }
 
     [Fact]
-    public void J6_a_hit_costs_a_lane()
+    public void a_hit_costs_a_lane()
     {
         Start();
         Assert.True(Play(() => AlleyDataHolder.currentLanes >= 2, 90));
@@ -142,7 +142,7 @@ public class LaneTests
     static ScoreData Saved() { return Permanent.ScoreData.load<ScoreData>(); }
 
     [Fact]
-    public void J7_game_over_saves_the_run()
+    public void game_over_saves_the_run()
     {
         Start();
         int score = UntilOver();
@@ -195,7 +195,7 @@ public class LaneTests
     }
 
     [Fact]
-    public void J8_continue_with_an_ad()
+    public void continue_with_an_ad()
     {
         Start();
         int first = UntilOver();
@@ -252,7 +252,7 @@ public class LaneTests
     }
 
     [Fact]
-    public void J9_a_warp_adds_a_lane()
+    public void a_warp_adds_a_lane()
     {
         Start();
         Assert.True(Play(() => AlleyDataHolder.currentLanes == 2, 90));
@@ -391,7 +391,7 @@ public class LaneTests
     }
 
     [Fact]
-    public void J10_a_skin_unlocked_by_the_run_is_equipped_and_restored_at_the_next_start()
+    public void a_skin_unlocked_by_the_run_is_equipped_and_restored_at_the_next_start()
     {
         Start(99);
         Assert.Equal(skinId.level1, skinDataHolder.Equipped.id);

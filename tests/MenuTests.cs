@@ -74,8 +74,8 @@ public class MenuTests
 
     static skinId SavedSkin() { return ExtendPermanent.load<skinPermanentData>(Permanent.skinSelection).lastEquipped; }
 
-    [Fact] // J11: the recap fills the bar from the XP before the run to after it, levels up once, shows totals, continues to skinShowOff
-    public void J11_RecapAnimatesTheXpBarAndQueuesTheSkinUnlocked()
+    [Fact] // the recap fills the bar from the XP before the run to after it, levels up once, shows totals, continues to skinShowOff
+    public void RecapAnimatesTheXpBarAndQueuesTheSkinUnlocked()
     {
         RunToRecap(99);
         Assert.Equal(0.99f, Get<Slider>("LevelBar").value, 4);
@@ -99,7 +99,7 @@ public class MenuTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J11/J12: levels crossed in one run each queue their skin, shown off in turn, then the store
+    [Fact] // levels crossed in one run each queue their skin, shown off in turn, then the store
     public void LevelsCrossedInOneRunEachQueueTheirSkinShownOffInTurn()
     {
         RunToRecap(99, 16);
@@ -120,7 +120,7 @@ public class MenuTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J11: at the last level both bars are full, no next level shows, continue goes back to the game
+    [Fact] // at the last level both bars are full, no next level shows, continue goes back to the game
     public void AtTheLastLevelTheBarIsFullAndContinueGoesBackToTheGame()
     {
         RunToRecap(3000);
@@ -135,8 +135,8 @@ public class MenuTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J12: skinShowOff equips and describes the unlocked skin, zooms, attacks, poses, stops; the back key does nothing there
-    public void J12_ShowOffEquipsTheUnlockedSkinAndPosesIt()
+    [Fact] // skinShowOff equips and describes the unlocked skin, zooms, attacks, poses, stops; the back key does nothing there
+    public void ShowOffEquipsTheUnlockedSkinAndPosesIt()
     {
         RunToRecap(99);
         Driver.RunSeconds(0.5f);
@@ -163,8 +163,8 @@ public class MenuTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J13: a swipe magnetizes the carousel to the next skin, which is equipped, saved, described and shown as a model
-    public void J13_SwipingTheCarouselEquipsTheCentredSkin()
+    [Fact] // a swipe magnetizes the carousel to the next skin, which is equipped, saved, described and shown as a model
+    public void SwipingTheCarouselEquipsTheCentredSkin()
     {
         ToStore(300);
         foreach (skinTrasholdCouple c in skinDataHolder.instance.unlockDict.levelTrasholdList)
@@ -189,7 +189,7 @@ public class MenuTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J13: a locked skin in the centre is described but never equipped; the equipped one stays
+    [Fact] // a locked skin in the centre is described but never equipped; the equipped one stays
     public void ALockedSkinIsDescribedButNeverEquipped()
     {
         ToStore(300);
@@ -204,7 +204,7 @@ public class MenuTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J13: the show case sits for the screen's shape on one pedestal; swipes above the carousel turn it with inertia
+    [Fact] // the show case sits for the screen's shape on one pedestal; swipes above the carousel turn it with inertia
     public void TheShowCaseFitsTheScreenAndTurnsWithSwipes()
     {
         Game.Boot();
@@ -233,8 +233,8 @@ public class MenuTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J14: volumes set in the settings go to the mixer, are saved when the quit button closes the game and come back at the next start
-    public void J14_VolumesAreSavedOnQuitAndRestoredAtStart()
+    [Fact] // volumes set in the settings go to the mixer, are saved when the quit button closes the game and come back at the next start
+    public void VolumesAreSavedOnQuitAndRestoredAtStart()
     {
         Game.Boot();
         Game.Press("SettingsButton");
@@ -257,7 +257,7 @@ public class MenuTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J14: without a saved file the defaults play; loading then menu music; reopening the settings keeps the volume set
+    [Fact] // without a saved file the defaults play; loading then menu music; reopening the settings keeps the volume set
     public void DefaultsAtAFirstStartAndReopeningSettingsKeepsTheVolume()
     {
         Preload();
@@ -281,8 +281,8 @@ public class MenuTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J15: labels, a random tip, the XP prefix and the equipped skin's description come from the language file
-    public void J15_TextsComeFromTheLanguageFile()
+    [Fact] // labels, a random tip, the XP prefix and the equipped skin's description come from the language file
+    public void TextsComeFromTheLanguageFile()
     {
         Game.Boot();
         Assert.Equal("Start", Txt("StartButtonLabel"));
@@ -296,7 +296,7 @@ public class MenuTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J15: a language change refills the labels; a key missing from the file leaves its label empty
+    [Fact] // a language change refills the labels; a key missing from the file leaves its label empty
     public void TextsFollowALanguageChangeAndAMissingKeyShowsNothing()
     {
         Game.Boot();
@@ -309,8 +309,8 @@ public class MenuTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J16: buttons and the back key go game -> store -> leaderboard and back; the back key quits from the game
-    public void J16_ButtonsAndTheBackKeyMoveBetweenScenes()
+    [Fact] // buttons and the back key go game -> store -> leaderboard and back; the back key quits from the game
+    public void ButtonsAndTheBackKeyMoveBetweenScenes()
     {
         Game.Boot();
         Game.Press("StoreButton");
@@ -329,7 +329,7 @@ public class MenuTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J16: in PreLoader the intro movie plays under a unique name; it and the loader each go on to the game after a second; the back key does nothing
+    [Fact] // in PreLoader the intro movie plays under a unique name; it and the loader each go on to the game after a second; the back key does nothing
     public void TheIntroMovieAndTheLoaderEachGoOnToTheGame()
     {
         foreach (bool stopLoader in new[] { true, false })
@@ -348,7 +348,7 @@ public class MenuTests
         }
     }
 
-    [Fact] // J16: kept managers, the delayed tip, the start button's event hiding the start panel, pause and resume, timed destroy
+    [Fact] // kept managers, the delayed tip, the start button's event hiding the start panel, pause and resume, timed destroy
     public void TheSceneHelpersDoWhatTheirNamesSay()
     {
         Preload();

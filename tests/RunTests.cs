@@ -6,7 +6,7 @@ using UnityEngine.Analytics;
 using UnityEngine.UI;
 using Xunit;
 
-// The run in gameScene: J1 start, J2 endless lane, J3 obstacles, J4 jump, J5 score.
+// The run in gameScene: start, endless lane, obstacles, jump, score.
 public class RunTests
 {
     static readonly Vector2 Mid = new Vector2(960, 540);
@@ -118,7 +118,7 @@ public class RunTests
     }
 
     [Fact]
-    public void J1_StartButtonStartsEveryListener()
+    public void StartButtonStartsEveryListener()
     {
         Start(press: false);
         PlayerManager p = Player(Lane);
@@ -155,7 +155,7 @@ public class RunTests
     }
 
     [Fact]
-    public void J2_SectionsLoadAheadAndGoBackToThePoolBehind()
+    public void SectionsLoadAheadAndGoBackToThePoolBehind()
     {
         Start();
         ObstacleMover mover = Lane.GetComponentInChildren<ObstacleMover>();
@@ -237,7 +237,7 @@ public class RunTests
     }
 
     [Fact]
-    public void J3_ObstaclesFollowTheTutorialPatterns()
+    public void ObstaclesFollowTheTutorialPatterns()
     {
         Start();
         List<Tick> ticks = Record(() => Play(30f));
@@ -295,7 +295,7 @@ public class RunTests
     }
 
     [Fact]
-    public void J4_TapJumps()
+    public void TapJumps()
     {
         Start();
         Driver.RunSeconds(1.2f);
@@ -370,7 +370,7 @@ public class RunTests
     }
 
     [Fact]
-    public void J5_ScoreGrowsWithLaneClicksAndKills()
+    public void ScoreGrowsWithLaneClicksAndKills()
     {
         Start();
         Play(14f);

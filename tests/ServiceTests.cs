@@ -50,7 +50,7 @@ public class ServiceTests
         return g;
     }
 
-    [Fact] // J17: PlayFab signs in with the device id and reads title data and statistics; the leaderboard button opens the board; a new best goes to the board and to the statistic
+    [Fact] // PlayFab signs in with the device id and reads title data and statistics; the leaderboard button opens the board; a new best goes to the board and to the statistic
     public void LeaderboardAndBackend()
     {
         Game.Boot();
@@ -70,7 +70,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J17: a linearXpIncrement in title data makes the lane speed and the jump grow with the score
+    [Fact] // a linearXpIncrement in title data makes the lane speed and the jump grow with the score
     public void TitleDataSpeedsTheLane()
     {
         System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
@@ -91,7 +91,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J17: a PlayFab call before login answers through the error callback and stores nothing; after login it stores
+    [Fact] // a PlayFab call before login answers through the error callback and stores nothing; after login it stores
     public void PlayFabBeforeLogin()
     {
         Game.Fresh();
@@ -107,7 +107,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J18: Facebook, DeltaDNA, AppsFlyer (with DeltaDNA's user id), Everyplay and crash reporting start; Facebook's UI pauses the run
+    [Fact] // Facebook, DeltaDNA, AppsFlyer (with DeltaDNA's user id), Everyplay and crash reporting start; Facebook's UI pauses the run
     public void SdkStartUp()
     {
         Game.StartRun();
@@ -136,7 +136,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J19: start, death, game over and continue each send their event with its contents
+    [Fact] // start, death, game over and continue each send their event with its contents
     public void AnalyticsEvents()
     {
         Game.StartRun();
@@ -162,7 +162,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J19: one event takes one type and a second is refused; with Unity Analytics off the event is only checked and logged
+    [Fact] // one event takes one type and a second is refused; with Unity Analytics off the event is only checked and logged
     public void AnalyticsRules()
     {
         Game.Boot();
@@ -182,7 +182,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J20: the splash logo fades in and away, the intro slides fade in turn with their sound, the loading text scrambles into place
+    [Fact] // the splash logo fades in and away, the intro slides fade in turn with their sound, the loading text scrambles into place
     public void SplashEffects()
     {
         Game.Fresh();
@@ -211,7 +211,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J20: on the menu the tip slides fade in turn and loop, the second showing its button once in; the sky turns from night to day with the row particles; ParticleSwitch turns them off
+    [Fact] // on the menu the tip slides fade in turn and loop, the second showing its button once in; the sky turns from night to day with the row particles; ParticleSwitch turns them off
     public void MenuEffects()
     {
         Game.Boot();
@@ -242,7 +242,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J20: in the run lamps swing when touched, enemies wear a random look and die with their animation, the firebomb glows, flags show their banner, lane canvases face the main camera, the last lane's death is captured
+    [Fact] // in the run lamps swing when touched, enemies wear a random look and die with their animation, the firebomb glows, flags show their banner, lane canvases face the main camera, the last lane's death is captured
     public void RunEffects()
     {
         Game.StartRun();
@@ -270,7 +270,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J20: the debug jump button makes the player jump while held (HoldButton, debugJump); the screenshot movie writes a frame a frame
+    [Fact] // the debug jump button makes the player jump while held (HoldButton, debugJump); the screenshot movie writes a frame a frame
     public void DebugJumpAndMovie()
     {
         Game.StartRun();
@@ -301,7 +301,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J20: the leaderboard scene lays out its rows top to bottom (UIListLoadOnStart, UIUtils)
+    [Fact] // the leaderboard scene lays out its rows top to bottom (UIListLoadOnStart, UIUtils)
     public void LeaderboardList()
     {
         Game.Boot();
@@ -319,7 +319,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J21: IxtanixTester logs eight no-repeat draws, none near the last five, the starving value every fourth; weighted choice, list pick, RandomHelper
+    [Fact] // IxtanixTester logs eight no-repeat draws, none near the last five, the starving value every fourth; weighted choice, list pick, RandomHelper
     public void Randomizer()
     {
         Game.Boot();
@@ -352,7 +352,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J22: the UUnit runner runs one case a frame, logs the summary and removes itself
+    [Fact] // the UUnit runner runs one case a frame, logs the summary and removes itself
     public void UUnitRunner()
     {
         Game.Boot();
@@ -370,7 +370,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J22: TestManager logs its start, runs its procedure and logs each check's outcome
+    [Fact] // TestManager logs its start, runs its procedure and logs each check's outcome
     public void TestManagerProcedure()
     {
         Game.Boot();
@@ -391,7 +391,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J23: Space adds a lane, which enters with its intro effect while its curtain's sparks follow the curtain (J20)
+    [Fact] // Space adds a lane, which enters with its intro effect while its curtain's sparks follow the curtain
     public void SpaceAddsALane()
     {
         Game.StartRun();
@@ -408,7 +408,7 @@ public class ServiceTests
         Assert.Empty(Driver.Errors);
     }
 
-    [Fact] // J23: with the debug immunity toggle on an enemy touching the player costs no lane, off it does; a lost game takes no lane
+    [Fact] // with the debug immunity toggle on an enemy touching the player costs no lane, off it does; a lost game takes no lane
     public void DebugImmunity()
     {
         Game.StartRun();
