@@ -10,8 +10,8 @@ public class PedanaChooser : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		int num = UnityEngine.Random.Range(1,4);
-		switch(num){
+		int pedanaNumber = UnityEngine.Random.Range(1,4);
+		switch(pedanaNumber){
 		case 1: {
 			this.pedana1.SetActive(true);
 			this.pedana2.SetActive(false);
