@@ -19,14 +19,14 @@ public class patternIdPatternDataCouple{
 	{}
 
 	public patternIdPatternDataCouple clone(){
-		patternIdPatternDataCouple temp = new patternIdPatternDataCouple();
-		temp.patternId = this.patternId;
-		temp.probability = this.probability;
-		temp.probabilityFactor = this.probabilityFactor.clone();
+		patternIdPatternDataCouple copy = new patternIdPatternDataCouple();
+		copy.patternId = this.patternId;
+		copy.probability = this.probability;
+		copy.probabilityFactor = this.probabilityFactor.clone();
 
-		temp.Pattern = this.Pattern.clone();
+		copy.Pattern = this.Pattern.clone();
 
-		return temp;
+		return copy;
 	}
 
 
@@ -43,19 +43,19 @@ public class ObstaclePatternSegment : ScriptableObject
 	}
 	
 	public ObstaclePatternSegment clone(){
-		ObstaclePatternSegment temp = ScriptableObject.CreateInstance<ObstaclePatternSegment>();
-		temp.dataEnum = new BidimensionalArray_ObstaclePosEnum (rows,cols);
-		temp.rows= this.rows;
-		temp.cols= this.cols;
+		ObstaclePatternSegment copy = ScriptableObject.CreateInstance<ObstaclePatternSegment>();
+		copy.dataEnum = new BidimensionalArray_ObstaclePosEnum (rows,cols);
+		copy.rows= this.rows;
+		copy.cols= this.cols;
 
 		for (int i=0; i<rows;i++){
 			for (int j=0; j<cols;j++){
-				temp.dataEnum.rows[i].row[j] = this.dataEnum.rows[i].row[j];
+				copy.dataEnum.rows[i].row[j] = this.dataEnum.rows[i].row[j];
 			}
 			
 		}
 		
-		return temp;
+		return copy;
 	}
 
 
