@@ -44,8 +44,8 @@ public class PlayerManager : MonoBehaviour{
 	}
 
 	void onEliminateLane(System.Object o, eventArgExtend e){
-		GameObject laneRoot = (e as GOEventArg).gameObjectArg;
-		if (this.IsSameLane (laneRoot)) {
+		GameObject eliminatedLane = (e as GOEventArg).gameObjectArg;
+		if (this.IsSameLane (eliminatedLane)) {
 			this.hitBox.enabled = false;
 			this.state = status.die;
 		}
