@@ -36,13 +36,13 @@ public class OnHitDestroyLane : MonoBehaviour {
 		if(other.tag.Equals(Tags.Player.ToString()))
 		{
 			
-			PlayerManager p = other.GetComponentInParent<PlayerManager>();
+			PlayerManager player = other.GetComponentInParent<PlayerManager>();
 			
-			if(!BalanceChecker.instance.debugImmunity && p.IsSameLane(this.laneToDestroy))
+			if(!BalanceChecker.instance.debugImmunity && player.IsSameLane(this.laneToDestroy))
 			{
 		
 
-				skinDataHolder.Equipped.processHit(p,this.laneToDestroy,this);
+				skinDataHolder.Equipped.processHit(player,this.laneToDestroy,this);
 			
 				scoreScript.hasBeenHit=true;
 				showEffects();
