@@ -131,10 +131,10 @@ public class ObstacleGenerator : MonoBehaviour {
         OnHitDestroyLane[] destructors = toSpawn.GetComponentsInChildren<OnHitDestroyLane>();
         if (destructors != null)
         {
-            foreach (OnHitDestroyLane to_destroy in destructors)
+            foreach (OnHitDestroyLane destructor in destructors)
             {
-                to_destroy.laneToDestroy = laneToDestroy;
-                to_destroy.setAnalyticsData(ObstacleDataHolder.currentContextName, ObstacleDataHolder.currentPatternName, ObstacleDataHolder.CurrentIndexInPattern);
+                destructor.laneToDestroy = laneToDestroy;
+                destructor.setAnalyticsData(ObstacleDataHolder.currentContextName, ObstacleDataHolder.currentPatternName, ObstacleDataHolder.CurrentIndexInPattern);
                 if (AnalyticsManager.instance.debugAnalytics) {
                     Debug.Log("setAnalyticsData Called" + ObstacleDataHolder.currentContextName +
                           ", " + ObstacleDataHolder.currentPatternName +
