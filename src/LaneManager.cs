@@ -102,10 +102,10 @@ public class LaneManager : MonoBehaviour {
             sectionsList.Remove(toRemove);
 
             //remove prop
-            backgroundProgressionManager len = toRemove.GetComponentInChildren<backgroundProgressionManager>();
-            if(len != null)
+            backgroundProgressionManager progressionManager = toRemove.GetComponentInChildren<backgroundProgressionManager>();
+            if(progressionManager != null)
             {
-                len.RemovePropIfAny();
+                progressionManager.RemovePropIfAny();
             }
             //remove base
             PoolManager.instance.Deallocate(toRemove);
@@ -185,13 +185,13 @@ public class LaneManager : MonoBehaviour {
     /// </summary>
     public void nukeLaneSections()
     {
-        backgroundProgressionManager tempManager;
+        backgroundProgressionManager progressionManager;
         UniqueCoroutine.episodicForeachAndThen(ParticleSwitch.instance, item =>
         {
-            tempManager = item.GetComponentInChildren<backgroundProgressionManager>();
-            if (tempManager != null)
+            progressionManager = item.GetComponentInChildren<backgroundProgressionManager>();
+            if (progressionManager != null)
             {
-                tempManager.RemovePropIfAny();
+                progressionManager.RemovePropIfAny();
             }
 
             PoolManager.instance.Deallocate(item);
