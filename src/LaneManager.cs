@@ -148,16 +148,16 @@ public class LaneManager : MonoBehaviour {
         mover.ResetDataOnFirstPlayer();
 
         //utilizzo del modulo (%) per impostare un'ancora che spawni i blocchi in modo da fare l'effetto endless consistente anche in restart
-        Vector3 tempPos = baseStartPos + Vector3.left * (ObstacleMover.offset % baseLenght);
+        Vector3 sectionPos = baseStartPos + Vector3.left * (ObstacleMover.offset % baseLenght);
         for (int index = 0; index < 5; index++)
         {
-            GameObject toOffMesh = loadNewBaseCouple(tempPos);
-            tempPos += Vector3.right * (baseLenght);
+            GameObject section = loadNewBaseCouple(sectionPos);
+            sectionPos += Vector3.right * (baseLenght);
 
             //per le prime sezioni spegne il collider, che viene riattivato solo una volta che si incrociano
             if (index < 4)
             {
-                toOffMesh.transform.GetChild(2).gameObject.GetComponent<Collider>().enabled = false;
+                section.transform.GetChild(2).gameObject.GetComponent<Collider>().enabled = false;
             }
         }
     }
@@ -165,16 +165,16 @@ public class LaneManager : MonoBehaviour {
     private void loadBGInitialSections()
     {
 
-        Vector3 tempPos = bgStartPos + Vector3.left * (ObstacleMover.offsetSlow % bgLenght);
+        Vector3 sectionPos = bgStartPos + Vector3.left * (ObstacleMover.offsetSlow % bgLenght);
         for (int index = 0; index < 5; index++)
         {
-            GameObject toOffMesh = loadNewBgCouple(tempPos);
-            tempPos += Vector3.right * (bgLenght);
+            GameObject section = loadNewBgCouple(sectionPos);
+            sectionPos += Vector3.right * (bgLenght);
 
 
             if (index < 2)
             {
-                toOffMesh.transform.GetChild(1).gameObject.GetComponent<Collider>().enabled = false;
+                section.transform.GetChild(1).gameObject.GetComponent<Collider>().enabled = false;
             }
         }
 
@@ -204,16 +204,16 @@ public class LaneManager : MonoBehaviour {
 
     private GameObject loadNewBaseCouple(Vector3 targetPos)
     {
-        GameObject toOffMesh = loadSectionGeneric(targetPos, Pool.baseCouple, mover.toMove);
-        toOffMesh.GetComponentInChildren<backgroundProgressionManager>().updateBg(targetPos.x);
+        GameObject section = loadSectionGeneric(targetPos, Pool.baseCouple, mover.toMove);
+        section.GetComponentInChildren<backgroundProgressionManager>().updateBg(targetPos.x);
 
-        return toOffMesh;
+        return section;
     }
     private GameObject loadNewBgCouple(Vector3 targetPos)
     {
-        GameObject toOffMesh = loadSectionGeneric(targetPos, Pool.bgModule, mover.toMoveSlowly);
-        toOffMesh.GetComponentInChildren<backgroundProgressionManager>().updateBg(targetPos.x);
-        return toOffMesh;
+        GameObject section = loadSectionGeneric(targetPos, Pool.bgModule, mover.toMoveSlowly);
+        section.GetComponentInChildren<backgroundProgressionManager>().updateBg(targetPos.x);
+        return section;
     }
 
     /// <summary>
