@@ -34,12 +34,12 @@ public class ObstacleDataHolder : MonoBehaviour {
 		float distance=0;
 
 
-		foreach (patternIdPatternDataCouple x in patternIdPatternDataList)
+		foreach (patternIdPatternDataCouple couple in patternIdPatternDataList)
 		{
-			patternIdPatternDataDict.Add(x.patternId, x.Pattern);
-			patternProbabilityDict.Add(x.patternId, x.probability);
+			patternIdPatternDataDict.Add(couple.patternId, couple.Pattern);
+			patternProbabilityDict.Add(couple.patternId, couple.probability);
 
-			distance+= x.Pattern.cols;
+			distance+= couple.Pattern.cols;
 
 		}
 
@@ -236,21 +236,21 @@ public class ObstacleDataHolder : MonoBehaviour {
 	}
 	
 	protected virtual void refreshObstacleDistribution(){
-		foreach( patternIdPatternDataCouple x in this.patternIdPatternDataList){
+		foreach( patternIdPatternDataCouple couple in this.patternIdPatternDataList){
 
 			
-			x.probabilityFactor.refreshTime();
-			this.patternProbabilityDict[x.patternId]=x.probability*x.probabilityFactor.CurrentValue;
+			couple.probabilityFactor.refreshTime();
+			this.patternProbabilityDict[couple.patternId]=couple.probability*couple.probabilityFactor.CurrentValue;
 		}
 		applyObstacleModifiers ();
 	}
 	
 	protected virtual void resetObstacleDistribution(){
 
-		foreach( patternIdPatternDataCouple x in this.patternIdPatternDataList){
+		foreach( patternIdPatternDataCouple couple in this.patternIdPatternDataList){
 			
 			
-			x.probabilityFactor.Reset();
+			couple.probabilityFactor.Reset();
 		}
 		
 	}
@@ -259,12 +259,12 @@ public class ObstacleDataHolder : MonoBehaviour {
 		resetObstacleDistribution ();
 
 
-		foreach( patternIdPatternDataCouple x in this.patternIdPatternDataList){
+		foreach( patternIdPatternDataCouple couple in this.patternIdPatternDataList){
 			
-			if(this.patternProbabilityDict.ContainsKey(x.patternId)){
-				this.patternProbabilityDict[x.patternId]=x.probability*x.probabilityFactor.CurrentValue;
+			if(this.patternProbabilityDict.ContainsKey(couple.patternId)){
+				this.patternProbabilityDict[couple.patternId]=couple.probability*couple.probabilityFactor.CurrentValue;
 			}else{
-				this.patternProbabilityDict.Add(x.patternId ,x.probability*x.probabilityFactor.CurrentValue);
+				this.patternProbabilityDict.Add(couple.patternId ,couple.probability*couple.probabilityFactor.CurrentValue);
 			}
 		}
 	}
