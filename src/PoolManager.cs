@@ -90,15 +90,15 @@ public class PoolManager: MonoBehaviour{
             populatePool(toInstantiateFrom);
         }
         
-        IPoolable tmp = Pooled[toInstantiateFrom][0];
-        tmp.Activate();
+        IPoolable box = Pooled[toInstantiateFrom][0];
+        box.Activate();
         
         // An allocated box stays out of the list until Deallocate adds it back.
-        Pooled[toInstantiateFrom].Remove(tmp);
+        Pooled[toInstantiateFrom].Remove(box);
         
         // The caller gets the content object, not the box, and must pass that same object to
         // Deallocate.
-        return tmp.linkedObj;
+        return box.linkedObj;
     }
     
 
@@ -115,20 +115,20 @@ public class PoolManager: MonoBehaviour{
 
     private void loadElement(Pool toInstantiateFrom){
 		GameObject boxInst=(GameObject)GameObject.Instantiate(converter.poolDict[toInstantiateFrom].box);
-        IPoolable tmp = boxInst.GetComponent< IPoolable > ();
-        if(tmp!=null){
+        IPoolable box = boxInst.GetComponent< IPoolable > ();
+        if(box!=null){
         	GameObject tempLinkedObject = (GameObject)GameObject.Instantiate(converter.poolDict[toInstantiateFrom].prefab);
 			tempLinkedObject.transform.SetParent( boxInst.transform );
-			tmp.linkedObj = tempLinkedObject;
+			box.linkedObj = tempLinkedObject;
 
             // boxData lets Deallocate find the owning box from the content object.
-            tempLinkedObject.AddComponent<boxData>().owner = tmp;
+            tempLinkedObject.AddComponent<boxData>().owner = box;
 
-            Pooled[toInstantiateFrom].Add(tmp);
-            tmp.birthPool=toInstantiateFrom;
+            Pooled[toInstantiateFrom].Add(box);
+            box.birthPool=toInstantiateFrom;
 
             // initialize needs linkedObj to be set already.
-            tmp.initialize();
+            box.initialize();
         }
         else 
 			Debug.LogError("poolDictionary object for "+toInstantiateFrom+", name:"+converter.poolDict[toInstantiateFrom].prefab.name+" has no IPoolable component!");
@@ -140,20 +140,20 @@ public class PoolManager: MonoBehaviour{
     /// </summary>
     public void Deallocate(GameObject outOfPoolObj){
         // Only objects returned by Allocate carry a boxData.
-        IPoolable tmp=outOfPoolObj.GetComponent<boxData>().owner;
-        if(tmp!=null){
-            tmp.Deactivate();				
+        IPoolable box=outOfPoolObj.GetComponent<boxData>().owner;
+        if(box!=null){
+            box.Deactivate();				
 
 
 
             // The cap is poolBlockSize*poolBlockNum, 25 by default. Above it the box is destroyed,
             // or with neverDestroy it stays deactivated but is not listed.
-            if(Pooled[tmp.birthPool].Count>=poolBlockSize*poolBlockNum){
+            if(Pooled[box.birthPool].Count>=poolBlockSize*poolBlockNum){
                 if(!neverDestroy)
-                    tmp.kill();
+                    box.kill();
             }
             else{
-                Pooled[tmp.birthPool].Add(tmp);
+                Pooled[box.birthPool].Add(box);
             }
                 
         }
