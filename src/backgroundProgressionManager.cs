@@ -142,9 +142,9 @@ public class backgroundProgressionManager : MonoBehaviour {
 
         if (Random.Range(0f, 1f) < randomPropChance)
         {
-            GameObject temp = PoolManager.instance.Allocate(randomSet[Random.Range(0, randomSet.Length)]);
-            temp.transform.parent = transform;
-            temp.transform.localPosition = backgroundElementOffset;
+            GameObject prop = PoolManager.instance.Allocate(randomSet[Random.Range(0, randomSet.Length)]);
+            prop.transform.parent = transform;
+            prop.transform.localPosition = backgroundElementOffset;
         }
     }
 
