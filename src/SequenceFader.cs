@@ -104,15 +104,15 @@ public class SequenceFader : MonoBehaviour
     protected virtual SequenceElementData[] populateList()
     {
         UICrossFader[] children = listParent.GetComponentsInChildren<UICrossFader>();
-        List<SequenceElementData> temp = new List<SequenceElementData>();
+        List<SequenceElementData> elements = new List<SequenceElementData>();
         foreach (UICrossFader fader in children)
         {
             SequenceElementData toadd = new SequenceElementData();
             toadd.Fader = fader;
-            temp.Add(toadd);
+            elements.Add(toadd);
         }
 
-        return temp.ToArray();
+        return elements.ToArray();
     }
 
     /// <summary>
