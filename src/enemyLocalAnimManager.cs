@@ -33,17 +33,17 @@ public class enemyLocalAnimManager : MonoBehaviour {
 	
 	private void startDeath()
 	{
-		int num=0;
+		int dieAnimNum=0;
 
 		if (isOnPedana) {
-			num = UnityEngine.Random.Range(1,3);
+			dieAnimNum = UnityEngine.Random.Range(1,3);
 						
 		}
 		else  {
-			num = UnityEngine.Random.Range(1,5);
+			dieAnimNum = UnityEngine.Random.Range(1,5);
 		}
 
-		this.anim.SetInteger("die_anim_num", num);
+		this.anim.SetInteger("die_anim_num", dieAnimNum);
 		this.anim.SetTrigger("die");
 	}
 }
