@@ -25,15 +25,15 @@ public class PreloaderTextEffect : MonoBehaviour
 
     public IEnumerator SetString(string targetText, float duration)
     {
-        float i = 0.0f;
+        float revealedCount = 0.0f;
         float startTime = Time.time;
 
         while (Time.time - startTime < duration)
         {
-            toSet.text = (i>0f? targetText.Substring(0, Mathf.FloorToInt(i)):string.Empty) + RandomString(targetText.Length - Mathf.FloorToInt(i), true);
+            toSet.text = (revealedCount>0f? targetText.Substring(0, Mathf.FloorToInt(revealedCount)):string.Empty) + RandomString(targetText.Length - Mathf.FloorToInt(revealedCount), true);
 
             yield return new WaitForSeconds(updateInterval);
-            i = (Time.time - startTime) / (duration / targetText.Length);
+            revealedCount = (Time.time - startTime) / (duration / targetText.Length);
         }
 
         toSet.text = targetText;
