@@ -149,7 +149,7 @@ public class RecapXpAnimationManager : XPSliderLoader {
         float startTime = Time.time;
         int totalScoreSoFar = starting;
         while (Time.time <= startTime + seconds) {
-            totalScoreSoFar = starting + (int)(((float)(reached - starting) / (float)seconds) * (Time.time - startTime));
+            totalScoreSoFar = starting + (int)(((float)(reached - starting) / seconds) * (Time.time - startTime));
             ScoreToIncrease.text = XPprefix + totalScoreSoFar.ToString();
             yield return new WaitForEndOfFrame();
         }
