@@ -20,8 +20,7 @@ public class ShowCasePositioner : MonoBehaviour {
     {
         float aspectRatio, factor;
         Vector3 newPosition;
-        var r = Screen.currentResolution;
-        aspectRatio = ((float)r.width) / ((float)Screen.currentResolution.height);
+        aspectRatio = ((float)Screen.currentResolution.width) / ((float)Screen.currentResolution.height);
         factor = (aspectRatio - 1.3f) * 2f;
         newPosition = Vector3.Lerp(positionStretta, positionLarga, factor);
         transform.position = newPosition;
