@@ -37,7 +37,7 @@ public class scoreKeeper : MonoBehaviour {
 
 	public static bool BestScoreSurpassedInGame{
 		get{
-			return (float)instance.score > instance.PermaData.bestScore && instance.PermaData.bestScore > 5 || instance.bestScoreSurpassed;
+			return instance.score > instance.PermaData.bestScore && instance.PermaData.bestScore > 5 || instance.bestScoreSurpassed;
 		}
 	}
 
