@@ -48,8 +48,7 @@ public class modelLoader : MonoBehaviour {
             UtilityMods.Clear(lastModel.transform);
             if (hasAnimatorToSet)
             {
-                Animator[] all_an = GetComponentsInChildren<Animator>();
-                foreach (Animator an in all_an)
+                foreach (Animator an in GetComponentsInChildren<Animator>())
                 {
                     an.SetTrigger(triggerName);
                 }
