@@ -275,8 +275,7 @@ public class skinDataHolder : MonoBehaviour {
     };
 
     public static skinData.setupPlayerFunction mariostarDropSetup = (toSet) => {
-        PlayerManager playerManager = toSet;
-        UniqueCoroutine.executeInNextFrame(playerManager, () => {       // AlleyDataHolder.instance.speedTimer not loaded for the first frame, it will be overwrittem by the setplayer function
+        UniqueCoroutine.executeInNextFrame(toSet, () => {       // AlleyDataHolder.instance.speedTimer not loaded for the first frame, it will be overwrittem by the setplayer function
             AlleyDataHolder.instance.speedTimer.BonusAmount = 0.15f;
         }); 
         OnHitActivateMarioStar.marioStarBonusDuration = 5; // durata settata a 5 sec
