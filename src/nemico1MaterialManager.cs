@@ -19,24 +19,24 @@ public class nemico1MaterialManager : MonoBehaviour {
 	
 	void Start ()
 	{
-		int num = UnityEngine.Random.Range(1,6);
-		if(num==1)
+		int materialNumber = UnityEngine.Random.Range(1,6);
+		if(materialNumber==1)
 		{
 			this.skmr.material=this.mat1;
 		}
-		else if(num==2)
+		else if(materialNumber==2)
 		{
 			this.skmr.material=this.mat2;
 		}
-		else if(num==3)
+		else if(materialNumber==3)
 		{
 			this.skmr.material=this.mat3;
 		}
-		else if(num==4)
+		else if(materialNumber==4)
 		{
 			this.skmr.material=this.mat4;
 		}
-		else if(num==5)
+		else if(materialNumber==5)
 		{
 			this.skmr.material=this.mat5;
 		}
