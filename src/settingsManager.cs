@@ -18,7 +18,7 @@ public class settingsManager : MonoBehaviour {
 	public float standardMusicVolume;
 	public void OnEnable(){
 		float fx = AudioMixerWrapper.getAudioParam (AudioParams.FXVolume);
-		float vo = AudioMixerWrapper.getAudioParam (AudioParams.musicVolume);
+		float music = AudioMixerWrapper.getAudioParam (AudioParams.musicVolume);
 
         if (effectsSlider != null)
         {
@@ -26,18 +26,18 @@ public class settingsManager : MonoBehaviour {
         }
         if (musicSlider != null)
         {
-            musicSlider.value = vo;
+            musicSlider.value = music;
         }
         if (effectsToggle != null)
         {
             effectsToggle.isOn = (fx > .001f);
         }
 		if (musicToggle != null) {
-			musicToggle.isOn = (vo > .001f);
+			musicToggle.isOn = (music > .001f);
 		}
 		// setting isOn fires the toggle callbacks, which put the standard volume back: keep the read ones
 		AudioMixerWrapper.updateFXVolume (fx);
-		AudioMixerWrapper.updateMusicVolume (vo);
+		AudioMixerWrapper.updateMusicVolume (music);
 	}
 
 	public void updateFXVolume(float value){
