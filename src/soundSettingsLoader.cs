@@ -9,20 +9,20 @@ public class SoundSettingsLoader : MonoBehaviour {
    
 	public void Start(){
 		//retrieve data from storage
-		soundOptions s = ExtendPermanent.load<soundOptions>(Permanent.soundOptions);
-		if (s == null) {
-			s = new soundOptions ();
+		soundOptions options = ExtendPermanent.load<soundOptions>(Permanent.soundOptions);
+		if (options == null) {
+			options = new soundOptions ();
 		}
-		AudioMixerWrapper.updateFXVolume (s.effectsVolume);
-		AudioMixerWrapper.updateMusicVolume (s.musicVolume);
+		AudioMixerWrapper.updateFXVolume (options.effectsVolume);
+		AudioMixerWrapper.updateMusicVolume (options.musicVolume);
 	}
 
 	public void OnDestroy(){
-		soundOptions s = new soundOptions();
-		s.effectsVolume = AudioMixerWrapper.getAudioParam (AudioParams.FXVolume);
-		s.musicVolume = AudioMixerWrapper.getAudioParam (AudioParams.musicVolume);
+		soundOptions options = new soundOptions();
+		options.effectsVolume = AudioMixerWrapper.getAudioParam (AudioParams.FXVolume);
+		options.musicVolume = AudioMixerWrapper.getAudioParam (AudioParams.musicVolume);
 		//save data
-		ExtendPermanent.save (Permanent.soundOptions, s);
+		ExtendPermanent.save (Permanent.soundOptions, options);
 	}
 
 }
