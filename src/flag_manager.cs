@@ -29,10 +29,3 @@ public class flag_manager : MonoBehaviour {
         }
     }
 }
-public class randomBgManager : backgroundProgressionManager {
-
-    public override void updateBg(float initialAntiOffset)
-    {
-        setMaterial(0);
-    }
-}

@@ -1,0 +1,7 @@
+public class randomBgManager : backgroundProgressionManager {
+
+    public override void updateBg(float initialAntiOffset)
+    {
+        setMaterial(0);
+    }
+}
