@@ -8,35 +8,35 @@ using System.Collections.Generic;
 /// </summary>
 public abstract class CustomEventDecorator : AnalyticsCustomEvent
 {
-	protected AnalyticsCustomEvent tempCustomEvent;
+	protected AnalyticsCustomEvent decoratedEvent;
 	public CustomEventDecorator(AnalyticsCustomEvent customEvent)
 	{
-		tempCustomEvent = customEvent;
+		decoratedEvent = customEvent;
 	}
 
 	public customEventType type
 	{
-		get{ return tempCustomEvent.type; }
-		set{ tempCustomEvent.type = value; }
+		get{ return decoratedEvent.type; }
+		set{ decoratedEvent.type = value; }
 	}
 
 	public Dictionary<string, System.Object> Contents
 	{
-		get{ return tempCustomEvent.Contents; }
+		get{ return decoratedEvent.Contents; }
 	}
 
 	public virtual void prepareData()
 	{
-		tempCustomEvent.prepareData();
+		decoratedEvent.prepareData();
 	}
 
 	public virtual void SendEvent()
 	{
-		tempCustomEvent.SendEvent();
+		decoratedEvent.SendEvent();
 	}
 
 	public void addToDictionary(customEventParameter id, System.Object o)
 	{
-		tempCustomEvent.addToDictionary(id,o);
+		decoratedEvent.addToDictionary(id,o);
 	}
 }
