@@ -41,6 +41,6 @@ public class BasicPoolIntegration : MonoBehaviour, IPoolable {
     /// Destroys the box together with its parented content.
     /// </summary>
     public virtual void kill(){
-        Destroy(base.gameObject);
+        Destroy(gameObject);
     }    
 }

@@ -47,7 +47,7 @@ public class RecapXpAnimationManager : XPSliderLoader {
         
     }
     public void OnEnable(){
-        base.StartCoroutine(showOnEndGame());
+        StartCoroutine(showOnEndGame());
     }
 
     IEnumerator showOnEndGame() {
@@ -74,25 +74,25 @@ public class RecapXpAnimationManager : XPSliderLoader {
 
         MusicManager.instance.setRecapSounds();
 
-        base.StartCoroutine(incrementScoreField(totalXp, totalXp - score, levelsTraversed + 1));
+        StartCoroutine(incrementScoreField(totalXp, totalXp - score, levelsTraversed + 1));
 
         if (levelsTraversed == 0) {
-            base.StartCoroutine(animateBar(xpProportion(preGameLevel, nextLevelPreGame, totalXp - score),
+            StartCoroutine(animateBar(xpProportion(preGameLevel, nextLevelPreGame, totalXp - score),
                 xpProportion(preGameLevel, nextLevelPreGame, totalXp)));
         } else {
             //fill bar 
-            yield return base.StartCoroutine(animateBar(xpProportion(preGameLevel, nextLevelPreGame, totalXp - score), 1));
+            yield return StartCoroutine(animateBar(xpProportion(preGameLevel, nextLevelPreGame, totalXp - score), 1));
             NewSkinMark.SetActive(true);
             for (int i = trashold2int(preGameLevel); i < endForLimit; i++) {
                 //hack skin numbers in running level 
                 levelNumberHolder.text = (i + 1).ToString();
-                yield return base.StartCoroutine(showFeedbackLevelReached());
-                yield return base.StartCoroutine(animateBar(0, 1));
+                yield return StartCoroutine(showFeedbackLevelReached());
+                yield return StartCoroutine(animateBar(0, 1));
             }
             //== post game level 
             levelNumberHolder.text = trashold2int(postGameLevel).ToString();
-            yield return base.StartCoroutine(showFeedbackLevelReached());
-            yield return base.StartCoroutine(animateBar(0,
+            yield return StartCoroutine(showFeedbackLevelReached());
+            yield return StartCoroutine(animateBar(0,
                 xpProportion(postGameLevel, getLevelAfterLevel(postGameLevel), totalXp)));
 
 
